@@ -3,7 +3,7 @@ namespace TorviTra.Common
     using TorviTra.Enums;
     using TorviTra.Item;
     using TorviTra.Item.Dto;
-    using TorviTra.Project.Item.Dto;
+    using Project.Item.Dto;
     using TorviTra.View;
     using System;
     using System.Collections.Generic;
@@ -1181,7 +1181,7 @@ namespace TorviTra.Common
             {
                 // Only the extension is replaced: "a.JALDAREL" becomes "a.LOF". Other paths get ".lof"
                 // appended.
-                path = filePath.Substring(0, filePath.Length - 4) + filePath.Substring(filePath.Length - 4).ToLower().Replace(".jaldarel", ".LOF");
+                path = filePath.Substring(0, filePath.Length - extension.Length) + ".LOF";
             }
             else
             {

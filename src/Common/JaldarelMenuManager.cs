@@ -2,7 +2,6 @@ using TorviTra.Enums;
 using System.Windows.Forms;
 using TorviTra.Item;
 using System.Drawing.Drawing2D;
-using TorviTra.Draw;
 using TorviTra.Item.Dto;
 
 namespace TorviTra.Common

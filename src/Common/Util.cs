@@ -31,7 +31,7 @@ namespace TorviTra.Common
         private static decimal printerDpiY;
         private static Encoding encoding = null;
 
-        private static decimal PRECISION = 100;
+        private static decimal PRECISION = 10000;
 
         static Regex regex = new Regex("^\\d+", RegexOptions.Singleline);
 
@@ -53,7 +53,7 @@ namespace TorviTra.Common
         //======================================
         private static string INI_FILEPATH = "Jaldarel.ini";
 
-        private static string INI_NAMECARD = "NameCard.ini";
+        private static string INI_NAMECARD = "NameCard.INI";
 
         public static int GetColorMode()
         {
@@ -1466,7 +1466,7 @@ namespace TorviTra.Common
         public static string getCipherKey()
         {
             // Load ini file
-            IniFileControler ifc = new IniFileControler("JALDAREL.ini");
+            IniFileControler ifc = new IniFileControler(INI_FILEPATH);
             string bcpConfigFilePath = ifc.GetIniValue("SETTING_FILE", "BCPCONF_FILE_PATH");
             if ("".Equals(bcpConfigFilePath))
             {
@@ -1521,7 +1521,7 @@ namespace TorviTra.Common
         public static bool CheckLisence()
         {
             // Load ini file
-            IniFileControler ifc = new IniFileControler("JALDAREL.ini");
+            IniFileControler ifc = new IniFileControler(INI_FILEPATH);
             if (!ifc.ExitsFlg)
             {
                 MessageBox.Show(

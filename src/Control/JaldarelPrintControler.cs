@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using DTCTBL;
 using TorviTra.Common;
 using TorviTra.View;
 

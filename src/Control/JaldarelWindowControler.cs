@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using TorviTra.Enums;
 using TorviTra.Item;
 using TorviTra.Item.Dto;
-using TorviTra.Draw;
 using TorviTra.Common;
 using TorviTra.View;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using TorviTra.Common.dto;
 using TorviTra.Enums;
 using TorviTra.Enum;
-using TorviTra.Project.Item.Dto;
+using Project.Item.Dto;
 using TorviTra.Item.Dto;
 using TorviTra.Item;
 

@@ -1,11 +1,9 @@
-using Dalsatia.Compatible;
 using TorviTra.Item.Dto;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using TorviTra.Common;
-using TorviTra.Dialog;
 
 namespace TorviTra.Item
 {

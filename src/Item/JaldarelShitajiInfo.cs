@@ -1,4 +1,3 @@
-using Dalsatia.Compatible;
 using TorviTra.Item.Dto;
 using System.Windows.Forms;
 using TorviTra.Common;

@@ -279,8 +279,8 @@ namespace TorviTra.View {
     public void SaveData() {
       this.ItemControl.Save(FileName);
     }
-    public void LoadData(string filePath) {
-      this.ItemControl.Load(FileName);
+    public bool LoadData(string filePath) {
+      return this.ItemControl.Load(filePath);
     }
     
     public System.Windows.Forms.Control getPaintPanel(){

@@ -2,8 +2,6 @@ using TorviTra.Common;
 using TorviTra.Common.dto;
 using TorviTra.Item;
 using TorviTra.Item.Dto;
-using TorviTra.util;
-using TorviTra.View.Util;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

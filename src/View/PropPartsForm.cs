@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DTCTBL2.FontTbl;
 using TorviTra.Common;
 using TorviTra.Dao;
 using TorviTra.Item;
@@ -14,6 +13,9 @@ namespace TorviTra.View {
     /// 部品の属性編集フォーム
     /// </summary>
     public partial class PropPartsForm : Form {
+
+        /// <summary>複数選択で値が揃わない項目の値 (どのコンボボックスのキーにもならない負数)</summary>
+        private const int EMPTY_VALUE = -9999;
 
         private TabPage[] tabPage;
         private Label label1;
