@@ -789,7 +789,7 @@ namespace TorviTra.Common
             for (int i = 0; i < infoArray2.Length; i++)
             {
                 DirectoryInfo info2 = infoArray2[i];
-                string destPath2 = destPath + @"\" + info2.Name;
+                string destPath2 = Path.Combine(destPath, info2.Name);
                 this.LoadSave(info2.FullName, destPath2);
             }
             FileInfo[] files = path.GetFiles("*.jaldarel");
@@ -799,7 +799,7 @@ namespace TorviTra.Common
                 {
                     this.writeErrorLog("[" + info3.FullName + "] " + this.ErrorMessage);
                 }
-                else if (!this.Save(destPath + @"\" + info3.Name))
+                else if (!this.Save(Path.Combine(destPath, info3.Name)))
                 {
                     this.writeErrorLog("[" + info3.FullName + "] " + this.ErrorMessage);
                 }

@@ -81,10 +81,13 @@ namespace TorviTra.Tests
             return sb.Append("}").ToString();
         }
 
+        /// <summary>Four header lines, as SaveJALDAREL writes (their text is not read back).</summary>
+        public const string Header = "JALDAREL_APP\r\nVersion = test\r\n;\r\n;\r\n";
+
         /// <summary>Writes the layout: '|' separates lines, braces nest one tab per level.</summary>
         public static void Write(string path, string page)
         {
-            StringBuilder sb = new StringBuilder("JALDAREL_APP\r\nVersion = test\r\n;\r\n;\r\n");
+            StringBuilder sb = new StringBuilder(Header);
             int depth = 0;
             foreach (string part in ("{\n" + page + "\n}").Replace("\n", "|").Split('|'))
             {
