@@ -640,7 +640,7 @@ namespace TorviTra.Common
             IniFileControler ifc = new IniFileControler(INI_FILEPATH);
             string file1 = ifc.GetIniValue("Recent File List", "File1");
 
-            var lastIndex = file1.LastIndexOf(@"\");
+            var lastIndex = file1.LastIndexOf(Path.DirectorySeparatorChar);
             if (lastIndex != -1)
             {
                 retVal = file1.Substring(0, lastIndex);
