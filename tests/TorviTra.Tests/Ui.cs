@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using TorviTra.View;
 
@@ -70,6 +71,35 @@ namespace TorviTra.Tests
             Form.WindowControl.OnMouseMove(x2, y2, MouseButtons.Left);
             Form.WindowControl.OnMouseUp(MouseButtons.Left, x2, y2);
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Holds Ctrl or Shift for Control.ModifierKeys, in Mono's X11 keyboard state (as a key
+        /// press would), until the returned object is disposed.
+        /// </summary>
+        public static IDisposable Hold(Keys key)
+        {
+            return new HeldKey(key == Keys.Control ? 0x11 : 0x10);
+        }
+
+        private sealed class HeldKey : IDisposable
+        {
+            private readonly byte[] keyState;
+            private readonly int virtualKey;
+
+            public HeldKey(int virtualKey)
+            {
+                Assembly forms = typeof(Form).Assembly;
+                object keyboard = forms.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                keyState = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(keyboard);
+                this.virtualKey = virtualKey;
+                keyState[virtualKey] = 0x80;
+            }
+
+            public void Dispose()
+            {
+                keyState[virtualKey] = 0;
+            }
         }
 
         /// <summary>Draws an item with the tool button of that name.</summary>

@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using TorviTra.Enums;
+using TorviTra.Item;
+using Xunit;
+
+namespace TorviTra.Tests
+{
+    /// <summary>Moving, resizing, copying and selecting with the mouse (drawn through the gdi32 stand-in).</summary>
+    public class WindowControlerTests
+    {
+        private static List<JaldarelItemBase> Items(Ui ui)
+        {
+            return ui.Form.ItemControl.getItemList(SortTypeEnum.CLICK);
+        }
+
+        [Fact]
+        public void DraggingAnItemMovesItByTheDraggedDistance()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 80);
+                JaldarelItemBase item = Items(ui)[0];
+                int x = item.AbsoluteX, y = item.AbsoluteY;
+
+                ui.Drag(x + 50, y + 20, x + 90, y + 50);
+
+                Assert.InRange(item.AbsoluteX - x, 39, 41);
+                Assert.InRange(item.AbsoluteY - y, 29, 31);
+                Assert.True(ui.Form.ItemControl.canUndo());
+            }
+        }
+
+        [Fact]
+        public void DraggingACornerHandleResizesTheItem()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("blockToolStripButton", 20, 20, 200, 80);
+                JaldarelItemBase item = Items(ui)[0];
+                int x = item.AbsoluteX, w = item.Width, h = item.Height;
+
+                ui.Drag(x + w, item.AbsoluteY + h, x + w + 30, item.AbsoluteY + h + 20);
+
+                Assert.Equal(x, item.AbsoluteX);
+                Assert.InRange(item.Width - w, 29, 31);
+                Assert.InRange(item.Height - h, 19, 21);
+            }
+        }
+
+        [Fact]
+        public void CtrlDragCopiesTheItem()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 80);
+                JaldarelItemBase item = Items(ui)[0];
+                int x = item.AbsoluteX;
+
+                using (Ui.Hold(Keys.Control))
+                {
+                    ui.Drag(x + 50, item.AbsoluteY + 20, x + 50, item.AbsoluteY + 120);
+                }
+
+                List<JaldarelItemBase> items = Items(ui);
+                Assert.Equal(2, items.Count);
+                Assert.Equal(x, item.AbsoluteX);
+                Assert.Contains(items, i => i != item && i.BaseItem.ItemName == item.BaseItem.ItemName + "(1)" && i.AbsoluteY > item.AbsoluteY + 90);
+            }
+        }
+
+        [Fact]
+        public void ShiftDragMovesATextIntoABlock()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("blockToolStripButton", 20, 150, 420, 400);
+                ui.Draw("stringToolStripButton", 20, 20, 200, 80);
+                JaldarelItemBase block = ui.Form.ItemControl.getItemList(SortTypeEnum.DRAW)[0];
+                JaldarelItemBase text = Items(ui)[0];
+
+                using (Ui.Hold(Keys.Shift))
+                {
+                    ui.Drag(text.AbsoluteX + 20, text.AbsoluteY + 20, text.AbsoluteX + 80, text.AbsoluteY + 220);
+                }
+
+                Assert.IsType<JaldarelBlock>(block);
+                Assert.Same(block, text.ParentItem);
+                Assert.Single(Items(ui));
+            }
+        }
+
+        [Fact]
+        public void RubberBandSelectsTheItemsInside()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 120, 60);
+                ui.Draw("stringToolStripButton", 20, 100, 120, 140);
+                ui.Draw("stringToolStripButton", 300, 20, 400, 60);
+
+                ui.Drag(10, 10, 150, 150);
+
+                List<JaldarelItemBase> selected = ui.Form.ItemControl.getSelectedItemList();
+                Assert.Equal(2, selected.Count);
+                Assert.All(selected, i => Assert.True(i.AbsoluteX < 150));
+            }
+        }
+    }
+}
