@@ -31,7 +31,7 @@ namespace TorviTra.Common
         private static decimal printerDpiY;
         private static Encoding encoding = null;
 
-        private static decimal PRECISION = 10000;
+        private static decimal PRECISION = 100;
 
         static Regex regex = new Regex("^\\d+", RegexOptions.Singleline);
 
@@ -195,7 +195,7 @@ namespace TorviTra.Common
         public static int ConvertPixcelXToMilMeterX(int pixcel)
         {
 
-            return (int)((decimal)pixcel / dpiX * (0.254m) * PRECISION);
+            return (int)((decimal)pixcel / dpiX * (25.4m) * PRECISION);
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace TorviTra.Common
         public static int ConvertPixcelYToMilMeterY(int pixcel)
         {
 
-            return (int)((decimal)pixcel / dpiY * (0.254m) * PRECISION);
+            return (int)((decimal)pixcel / dpiY * (25.4m) * PRECISION);
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace TorviTra.Common
         /// <returns></returns>
         public static int ConvertPixcelXToMilMeterX(int pixcel, float dpi)
         {
-            return (int)((decimal)pixcel / (decimal)dpi * (0.254m) * PRECISION);
+            return (int)((decimal)pixcel / (decimal)dpi * (25.4m) * PRECISION);
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace TorviTra.Common
         /// <returns></returns>
         public static int ConvertPixcelYToMilMeterY(int pixcel, float dpi)
         {
-            return (int)((decimal)pixcel / (decimal)dpi * (0.254m) * PRECISION);
+            return (int)((decimal)pixcel / (decimal)dpi * (25.4m) * PRECISION);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace TorviTra.Common
         /// <returns></returns>
         public static int ConvertPixcelXToMilMeterX(int pixcel, float dpi, int scale)
         {
-            return (int)((decimal)pixcel / (decimal)dpi * (0.254m) * (int)scale);
+            return (int)((decimal)pixcel / (decimal)dpi * (25.4m) * (int)scale);
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace TorviTra.Common
         /// <returns></returns>
         public static int ConvertPixcelYToMilMeterY(int pixcel, float dpi, int scale)
         {
-            return (int)((decimal)pixcel / (decimal)dpi * (0.254m) * (int)scale);
+            return (int)((decimal)pixcel / (decimal)dpi * (25.4m) * (int)scale);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace TorviTra.Common
         public static int ConvertMilMeterXToPixcelX(int milMeter, float scale)
         {
 
-            return (int)((decimal)milMeter / PRECISION * dpiX / (0.254m) * (decimal)scale);
+            return (int)((decimal)milMeter / PRECISION * dpiX / (25.4m) * (decimal)scale);
         }
 
         /// <summary>
@@ -275,36 +275,36 @@ namespace TorviTra.Common
         public static int ConvertMilMeterYToPixcelY(int milMeter, float scale)
         {
 
-            return (int)((decimal)milMeter / PRECISION * dpiY / (0.254m) * (decimal)scale);
+            return (int)((decimal)milMeter / PRECISION * dpiY / (25.4m) * (decimal)scale);
         }
 
         public static int ConvertPixcelXToMilMeterXForPrinter(int pixcel)
         {
 
-            return (int)((decimal)pixcel / printerDpiX * (0.254m) * PRECISION);
+            return (int)((decimal)pixcel / printerDpiX * (25.4m) * PRECISION);
         }
 
         public static int ConvertPixcelYToMilMeterYForPrinter(int pixcel)
         {
 
-            return (int)((decimal)pixcel / printerDpiY * (0.254m) * PRECISION);
+            return (int)((decimal)pixcel / printerDpiY * (25.4m) * PRECISION);
         }
 
         public static int ConvertMilMeterXToPixcelXForPrinter(int milMeter, float scale)
         {
 
-            return (int)((decimal)milMeter / PRECISION * printerDpiX / (0.254m) * (decimal)scale);
+            return (int)((decimal)milMeter / PRECISION * printerDpiX / (25.4m) * (decimal)scale);
         }
 
         public static int ConvertMilMeterYToPixcelYForPrinter(int milMeter, float scale)
         {
-            return (int)((decimal)milMeter / PRECISION * printerDpiY / (0.254m) * (decimal)scale);
+            return (int)((decimal)milMeter / PRECISION * printerDpiY / (25.4m) * (decimal)scale);
         }
 
         public static float ConvertMilMeterXToPixcelX_Float(int milMeter, float scale)
         {
 
-            return (float)((decimal)milMeter / PRECISION * dpiX / (0.254m) * (decimal)scale);
+            return (float)((decimal)milMeter / PRECISION * dpiX / (25.4m) * (decimal)scale);
         }
 
         /// <summary>
@@ -316,18 +316,18 @@ namespace TorviTra.Common
         public static float ConvertMilMeterYToPixcelY_Float(int milMeter, float scale)
         {
 
-            return (float)((decimal)milMeter / PRECISION * dpiY / (0.254m) * (decimal)scale);
+            return (float)((decimal)milMeter / PRECISION * dpiY / (25.4m) * (decimal)scale);
         }
 
         public static float ConvertMilMeterXToPixcelXForPrinter_Float(int milMeter, float scale)
         {
 
-            return (float)((decimal)milMeter / PRECISION * printerDpiX / (0.254m) * (decimal)scale);
+            return (float)((decimal)milMeter / PRECISION * printerDpiX / (25.4m) * (decimal)scale);
         }
 
         public static float ConvertMilMeterYToPixcelYForPrinter_Float(int milMeter, float scale)
         {
-            return (float)((decimal)milMeter / PRECISION * printerDpiY / (0.254m) * (decimal)scale);
+            return (float)((decimal)milMeter / PRECISION * printerDpiY / (25.4m) * (decimal)scale);
         }
 
         public static bool isNumber(char moji)

@@ -539,7 +539,7 @@ namespace TorviTra.View
         private void createPartsForm()
         {
             PartsForm partsForm = PartsFormManager.PartsFormWindow;
-            if (partsForm == null || partsForm.IsDisposed)
+            if (partsForm == null || partsForm.IsDisposed || partsForm.Owner != this)
             {
                 partsForm = new PartsForm();
                 partsForm.Owner = this;
@@ -666,6 +666,24 @@ namespace TorviTra.View
         }
 
         #endregion
+
+        /// <summary>
+        /// 帳票をクリックするとフォーカスは MDI クライアントに移るため、矢印キーと Esc は
+        /// ここからアクティブな帳票へ渡す (帳票にフォーカスがあれば帳票の PreviewKeyDown が受ける)
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            JaldarelForm form = ActiveJaldarelForm;
+            if (form != null && !form.ContainsFocus && !form.IsDisposed
+                && (keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Escape))
+            {
+                form.WindowControl.OnKeyDown(keyData, new PreviewKeyDownEventArgs(keyData));
+                form.Refresh();
+                PartsFormManager.UpdateWindow();
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
 
         /// <summary>
         /// 帳票に対するメニューとツールの有効・無効

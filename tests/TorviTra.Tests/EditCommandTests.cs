@@ -1,0 +1,249 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TorviTra.Common;
+using TorviTra.Enums;
+using TorviTra.Item;
+using TorviTra.View;
+using Xunit;
+
+namespace TorviTra.Tests
+{
+    /// <summary>The Edit, View and Window commands of the main window on the active document.</summary>
+    public class EditCommandTests
+    {
+        private static List<JaldarelItemBase> Items(JaldarelForm form)
+        {
+            return form.ItemControl.getItemList(SortTypeEnum.CLICK);
+        }
+
+        [Fact]
+        public void CutPasteMovesAndCopyPasteTwiceGivesTwoOffsetCopies()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 80);
+                Point pos = Items(ui.Form)[0].BaseItem.POS;
+
+                ui.Click("cutToolStripMenuItem");
+                Assert.Empty(Items(ui.Form));
+                ui.Click("pasteToolStripMenuItem");
+                Assert.Equal(pos, Items(ui.Form).Single().BaseItem.POS);
+
+                ui.Click("copyToolStripMenuItem");
+                ui.Click("pasteToolStripMenuItem");
+                ui.Click("pasteToolStripMenuItem");
+                List<Point> positions = Items(ui.Form).Select(i => i.BaseItem.POS).OrderBy(p => p.X).ToList();
+                Assert.Equal(new[] { pos, new Point(pos.X + 100, pos.Y + 100), new Point(pos.X + 200, pos.Y + 200) }, positions);
+            }
+        }
+
+        [Fact]
+        public void UndoThenRedoRestoresAndRepeatsAMove()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 80);
+                JaldarelItemBase item = Items(ui.Form)[0];
+                Point before = item.BaseItem.POS;
+                ui.Drag(item.AbsoluteX + 40, item.AbsoluteY + 20, item.AbsoluteX + 140, item.AbsoluteY + 20);
+                Point after = Items(ui.Form)[0].BaseItem.POS;
+                Assert.NotEqual(before, after);
+
+                ui.Click("undoToolStripMenuItem");
+                Assert.Equal(before, Items(ui.Form)[0].BaseItem.POS);
+                Assert.True(ui.Menu("redoToolStripMenuItem").Enabled);
+
+                ui.Click("redoToolStripMenuItem");
+                Assert.Equal(after, Items(ui.Form)[0].BaseItem.POS);
+            }
+        }
+
+        [Fact]
+        public void DeleteAlignMakeAndReleaseBlock()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 60);
+                ui.Draw("stringToolStripButton", 60, 100, 240, 140);
+                ui.Draw("stringToolStripButton", 100, 180, 280, 220);
+                ui.Click("selectAllToolStripMenuItem");
+                Assert.Equal(3, ui.Form.ItemControl.getSelectedItemList().Count);
+
+                ui.Click("leftArrangeToolStripMenuItem");
+                Assert.Single(Items(ui.Form).Select(i => i.BaseItem.POS.X).Distinct());
+
+                ui.Click("blockToolStripMenuItem");
+                JaldarelItemBase block = Items(ui.Form).Single();
+                Assert.IsType<JaldarelBlock>(block);
+                Assert.Equal(3, block.ChildItemList.Count);
+
+                block.ChildItemList.ForEach(c => c.Selecting = true);
+                block.Selecting = false;
+                ui.Frame.changeActiveMenu(ui.Form.ItemControl.getSelectedItemList());
+                ui.Click("releaseBlockToolStripMenuItem");
+                Assert.Equal(3, Items(ui.Form).Count(i => i is JaldarelString));
+
+                ui.Click("selectAllToolStripMenuItem");
+                ui.Click("deleteToolStripMenuItem");
+                Assert.DoesNotContain(Items(ui.Form), i => i is JaldarelString);
+            }
+        }
+
+        [Fact]
+        public void GridSnapPutsADrawnItemOnTheGrid()
+        {
+            using (Ui ui = new Ui())
+            {
+                GridManager grid = GridManager.getInstance();
+                bool fit = grid.OnGridLine;
+                try
+                {
+                    if (!fit)
+                    {
+                        ui.Click("gridFitToolStripMenuItem");
+                    }
+                    Assert.True(grid.OnGridLine);
+                    ui.Draw("stringToolStripButton", 23, 27, 203, 87);
+                    Point pos = Items(ui.Form)[0].BaseItem.POS;
+                    Assert.Equal(0, pos.X % grid.Width);
+                    Assert.Equal(0, pos.Y % grid.Height);
+                }
+                finally
+                {
+                    grid.OnGridLine = fit;
+                    grid.writeIniFile();
+                }
+            }
+        }
+
+        [Fact]
+        public void BackgroundImageSetInItsDialogIsDrawnBehindThePage()
+        {
+            string image = Path.Combine(TestUtil.NewDir(), "bg.png");
+            using (Bitmap bmp = new Bitmap(100, 100))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.Red);
+                }
+                bmp.Save(image);
+            }
+            using (Ui ui = new Ui())
+            using (new Dialogs(f =>
+            {
+                if (!(f is BgImageForm)) return false;
+                f.Controls.Find("fnameTextBox", true)[0].Text = image;
+                ((RadioButton)f.Controls.Find("showPictureRadioButton", true)[0]).Checked = true;
+                ((Button)f.Controls.Find("okButton", true)[0]).PerformClick();
+                return true;
+            }))
+            {
+                ui.Click("bgImageToolStripMenuItem");
+
+                Assert.NotNull(ui.Form.ItemControl.ShitajiImageManager.BgImage);
+                using (Bitmap page = new Bitmap(400, 400))
+                {
+                    using (Graphics g = Graphics.FromImage(page))
+                    {
+                        g.Clear(Color.White);
+                        ui.Form.ItemControl.Paint(g, new Rectangle(0, 0, 400, 400));
+                    }
+                    Assert.Equal(Color.Red.ToArgb(), page.GetPixel(5, 5).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void PartsWindowListsTheItemsAndSelectsThroughItsTree()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 60);
+                ui.Draw("ruledLineToolStripButton", 20, 100, 200, 140);
+                TreeView tree = (TreeView)PartsFormManager.PartsFormWindow.Controls["partsTreeView"];
+                TreeNode page = tree.Nodes[0];
+                Assert.Equal("[Page]", page.Text);
+                Assert.Equal(2, page.Nodes.Count);
+
+                JaldarelItemBase text = Items(ui.Form).First(i => i is JaldarelString);
+                ui.Form.ItemControl.ClearSelectAll();
+                tree.SelectedNode = page.Nodes.Cast<TreeNode>().First(n => n.Name == text.Index.ToString());
+                Assert.Equal(new[] { text }, ui.Form.ItemControl.getSelectedItemList());
+                Assert.StartsWith("[" + text.BaseItem.ItemName + "](X=", tree.SelectedNode.Text);
+            }
+        }
+
+        [Fact]
+        public void SecondViewShowsAnEditMadeInTheFirst()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 60);
+                JaldarelForm first = ui.Form;
+                ui.Click("newWindowToolStripMenuItem");
+                JaldarelForm second = (JaldarelForm)ui.Frame.ActiveMdiChild;
+                Assert.NotSame(first, second);
+                Assert.Equal(first.ViewId, second.ViewId);
+
+                first.Activate();
+                ui.Form = first;
+                JaldarelItemBase item = Items(first)[0];
+                ui.Drag(item.AbsoluteX + 40, item.AbsoluteY + 20, item.AbsoluteX + 140, item.AbsoluteY + 60);
+
+                JaldarelItemBase view = Items(second)[0];
+                Assert.Equal(item.BaseItem.POS, view.BaseItem.POS);
+                Assert.Equal(item.AbsoluteX, view.AbsoluteX);
+            }
+        }
+
+        /// <summary>A key press as the message loop hands it to the focused control.</summary>
+        private static void Press(System.Windows.Forms.Control focused, Keys key)
+        {
+            Message msg = Message.Create(focused.Handle, 0x0100, (System.IntPtr)key, System.IntPtr.Zero);
+            focused.PreProcessMessage(ref msg);
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void ArrowKeysAndEscapeReachTheDocumentAfterAClick()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 60);
+                JaldarelItemBase item = Items(ui.Form)[0];
+                Point pos = item.BaseItem.POS;
+                // A press on the page focuses the MDI client, which then gets the keys.
+                System.Windows.Forms.Control client = ui.Form.getPaintPanel().Parent.Parent;
+                client.Focus();
+                Press(client, Keys.Right);
+                Press(client, Keys.Down);
+                Assert.Equal(new Point(pos.X + GridManager.getInstance().Width, pos.Y + GridManager.getInstance().Height), item.BaseItem.POS);
+
+                Press(client, Keys.Escape);
+                Assert.Empty(ui.Form.ItemControl.getSelectedItemList());
+            }
+        }
+
+        [Fact]
+        public void HandToolPansWithItsCursor()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Click("zoomInToolStripMenuItem");
+                ui.Click("zoomInToolStripMenuItem");
+                ui.Tool("handToolStripButton").PerformClick();
+                ui.Form.WindowControl.OnMouseMove(300, 300, MouseButtons.None);
+                Assert.NotEqual(Cursors.Default, ui.Form.Cursor);
+
+                ui.Form.WindowControl.OnMouseDown(300, 300, MouseButtons.Left);
+                ui.Form.WindowControl.OnMouseMove(200, 250, MouseButtons.Left);
+                ui.Form.WindowControl.OnMouseUp(MouseButtons.Left, 200, 250);
+                Assert.Equal(new Point(-100, -50), ui.Form.AutoScrollPosition);
+                Assert.Equal(EditStatusEnum.HAND, JaldarelMenuManager.Status);
+            }
+        }
+    }
+}
