@@ -709,6 +709,9 @@ namespace TorviTra.Control
                     dlg.ShowDialog();
 
                     control.Invalidate();
+                    PartsFormManager.UpdateWindow();
+                    MainForm.changeActiveMenu(jaldarelItemControl.getSelectedItemList());
+                    MainForm.changeUndoRedoMenu(jaldarelItemControl.canRedo(), jaldarelItemControl.canUndo());
                     return;
                 }
             }
@@ -718,6 +721,8 @@ namespace TorviTra.Control
             pageDlg.ShowDialog();
 
             control.Invalidate();
+            PartsFormManager.UpdateWindow();
+            MainForm.changeUndoRedoMenu(jaldarelItemControl.canRedo(), jaldarelItemControl.canUndo());
         }
 
         /// <summary>

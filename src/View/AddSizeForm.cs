@@ -356,12 +356,11 @@ namespace TorviTra.View
                                     }
                                     else
                                     {
-                                        // The new key reuses the stored count as its suffix, so
+                                        // The new key uses the stored count as its suffix, so
                                         // the count acts as the next free index; e.g. a count of 3
-                                        // writes SIZETBL3 and then stores 4. If the count is
-                                        // missing or unparsable, the suffix is the raw text while
-                                        // the count written becomes 1.
-                                        sizeKey = "SIZETBL" + maxCorrelateNo;
+                                        // writes SIZETBL3 and then stores 4. A missing count
+                                        // counts as 0, which getSizeList reads as SIZETBL0.
+                                        sizeKey = "SIZETBL" + correlateNo;
                                         sizeValue = sizeName + " " + widthValue + " " + heightValue;
                                         ifc.WriteIniFile(SECTION_SIZE, sizeKey, sizeValue);
                                         // 規格用紙数を更新

@@ -467,6 +467,8 @@ namespace TorviTra.View
             if (form != null)
             {
                 form.WindowControl.OnContextMenuClick(menuId);
+                // ページ属性の画面 (何も選択していないとき) からはメニューが更新されないため
+                changeUndoRedoMenu(form.ItemControl.canRedo(), form.ItemControl.canUndo());
             }
         }
 

@@ -70,7 +70,7 @@ namespace TorviTra.Tests
 
     /// <summary>
     /// While alive, answers every message box the program shows (recording its text) and hands
-    /// other modal forms to the test's handler.
+    /// other modal forms to the test's handler, which returns true once it has closed the form.
     /// </summary>
     sealed class Dialogs : IDisposable
     {
@@ -116,9 +116,18 @@ namespace TorviTra.Tests
                     Messages.Add((string)MessageBoxType.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
                     f.DialogResult = Answer;
                 }
-                else if (handler != null && handler(f))
+                else if (handler != null)
                 {
+                    // Run outside the timer's tick, so that a dialog the handler opens is
+                    // answered too; a form the handler leaves open is offered again later.
                     known.Add(f);
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        if (!handler(f))
+                        {
+                            known.Remove(f);
+                        }
+                    }));
                 }
             }
         }
