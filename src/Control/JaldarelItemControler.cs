@@ -424,7 +424,7 @@ namespace TorviTra.Control
                     foreach (JaldarelItemBase loopItem in selectItem.getItemList(SortTypeEnum.DRAW))
                     {
                         point = GetPoint(loopItem, 1);
-                        loopItem.ParentItem.DeleteItem(selectItem);
+                        loopItem.ParentItem.DeleteItem(loopItem);
                         loopItem.ParentItem = selectItem.ParentItem;
                         loopItem.BaseItem.POS = point;
                         loopItem.UpdateInfoToBaseItem();
@@ -710,6 +710,9 @@ namespace TorviTra.Control
                     }
 
                     // 比率固定の場合に計算。
+                    // Every item starts from the dragged deltas; the ratio below adjusts them per item.
+                    editWidth = editLineManager.EditWidth;
+                    editHeight = editLineManager.EditHeight;
                     if (item.BaseItem.XYRatio == 1)
                     {
                         float yoko = (float)itemSize.Width / (float)itemSize.Height;
@@ -1685,6 +1688,8 @@ namespace TorviTra.Control
                     newItem.ZOrder = getMaxZOder();
                     newItem.UpdateInfoToBaseItem();
                     newItem.Selecting = true;
+                    // The clipboard holds copies of the parents too; the child goes into the live one.
+                    newItem.ParentItem = newItem.ParentItem == null ? null : getItem(newItem.ParentItem.Index);
                     addForCopy(newItem, newItem.ParentItem);
                     updateUndoRedoList(newItem, updateList);
                 }
@@ -1693,6 +1698,7 @@ namespace TorviTra.Control
                 if (updateList.Count > 0)
                 {
                     undoRedoControler.Regist(CommandEnum.ADD, updateList, updateList);
+                    EditFlg = true;
                 }
             }
         }
@@ -2035,7 +2041,7 @@ namespace TorviTra.Control
         /// ファイルを保存する。
         /// </summary>
         /// <param name="filePath"></param>
-        public void Save(string filePath) {
+        public bool Save(string filePath) {
             FileManager fileManager = new FileManager();
             List<JaldarelItemBase> itemList = getItemList(SortTypeEnum.CLICK);
 
@@ -2056,7 +2062,7 @@ namespace TorviTra.Control
             Page.BaseItem.SCALE = Scale;
             fileManager.Page = Page;
             fileManager.ItemList = itemList;
-            fileManager.Save(filePath);
+            return fileManager.Save(filePath);
         }
 
         /// <summary>

@@ -208,6 +208,22 @@ namespace TorviTra.Control
                     // to the same item on mouse up.
                     line.ItemIndex = item.Index;
                     editLineManager.Add(line);
+
+                    // Items anchored to this one (OffsetXOBJ / OffsetYOBJ) follow the drag.
+                    foreach (JaldarelItemBase offsetItem in jaldarelItemControl.getAbsolute(item))
+                    {
+                        if (offsetItem.Selecting || editLineManager.ContainsOffsetItem(offsetItem))
+                        {
+                            continue;
+                        }
+                        OffsetEditLine offsetLine = new OffsetEditLine(offsetItem.AbsoluteX, offsetItem.AbsoluteY, offsetItem.Width, offsetItem.Height);
+                        offsetLine.ItemIndex = offsetItem.Index;
+                        offsetLine.OffsetXOBJIndex = offsetItem.OffsetXOBJIndex;
+                        offsetLine.OffsetYOBJIndex = offsetItem.OffsetYOBJIndex;
+                        offsetLine.OffsetXORG = offsetItem.BaseItem.OffsetXORG;
+                        offsetLine.OffsetYORG = offsetItem.BaseItem.OffsetYORG;
+                        editLineManager.AddOffsetItem(offsetLine);
+                    }
                 }
             }
         }

@@ -274,6 +274,11 @@ namespace TorviTra.Control
                     // a position recalculated by GetPoint, moves to the block's parent (or to the
                     // page when the block has no parent) and leaves the block, and then the block
                     // itself is deleted.
+                    // The children recorded after the block have already moved with it.
+                    if (itemControler.getItem(dto.Dto.Index) != null && !(itemControler.getItem(dto.Dto.Index) is JaldarelBlock))
+                    {
+                        break;
+                    }
                     JaldarelBlock blk = (JaldarelBlock)itemControler.getItem(dto.Dto.Index);
 
                     //Blockがあれば、Blockを解除する

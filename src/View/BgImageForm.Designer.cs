@@ -57,6 +57,8 @@ namespace TorviTra.View
             this.okButton = new System.Windows.Forms.Button();
             this.showPictureRadioButton = new System.Windows.Forms.RadioButton();
             this.hidePictureRadioButton = new System.Windows.Forms.RadioButton();
+            this.imageDispCheckBox = new System.Windows.Forms.CheckBox();
+            this.imgSyncCheckBox = new System.Windows.Forms.CheckBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.dispPostionGroupBox.SuspendLayout();
             this.kaitenGroupBox.SuspendLayout();
@@ -390,6 +392,28 @@ namespace TorviTra.View
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "下地画像";
             // 
+            // imageDispCheckBox
+            // 
+            this.imageDispCheckBox.AutoSize = true;
+            this.imageDispCheckBox.Location = new System.Drawing.Point(14, 214);
+            this.imageDispCheckBox.Name = "imageDispCheckBox";
+            this.imageDispCheckBox.Size = new System.Drawing.Size(84, 16);
+            this.imageDispCheckBox.TabIndex = 20;
+            this.imageDispCheckBox.Text = "画像を表示";
+            this.imageDispCheckBox.UseVisualStyleBackColor = true;
+            this.imageDispCheckBox.CheckedChanged += new System.EventHandler(this.imageDispCheckBox_CheckedChanged);
+            // 
+            // imgSyncCheckBox
+            // 
+            this.imgSyncCheckBox.AutoSize = true;
+            this.imgSyncCheckBox.Location = new System.Drawing.Point(14, 240);
+            this.imgSyncCheckBox.Name = "imgSyncCheckBox";
+            this.imgSyncCheckBox.Size = new System.Drawing.Size(120, 16);
+            this.imgSyncCheckBox.TabIndex = 21;
+            this.imgSyncCheckBox.Text = "変更をすぐに反映";
+            this.imgSyncCheckBox.UseVisualStyleBackColor = true;
+            this.imgSyncCheckBox.CheckedChanged += new System.EventHandler(this.imgSyncCheckBox_CheckedChanged);
+            // 
             // BgImageForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -405,6 +429,8 @@ namespace TorviTra.View
             this.Controls.Add(this.fnameTextBox);
             this.Controls.Add(this.PicFileLabel);
             this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.imageDispCheckBox);
+            this.Controls.Add(this.imgSyncCheckBox);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.KeyPreview = true;
             this.MaximizeBox = false;
@@ -464,5 +490,7 @@ namespace TorviTra.View
         private System.Windows.Forms.RadioButton showPictureRadioButton;
         private System.Windows.Forms.RadioButton hidePictureRadioButton;
         private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.CheckBox imageDispCheckBox;
+        private System.Windows.Forms.CheckBox imgSyncCheckBox;
     }
 }

@@ -38,6 +38,8 @@ namespace TorviTra.View
             // Filling the controls raises their change handlers, which write the same values back
             // into the local manager.
             this.showPictureRadioButton.Checked = localShitajiImageManager.ShitajiDisplay;
+            this.imageDispCheckBox.Checked = localShitajiImageManager.ShitajiDisplay;
+            this.imgSyncCheckBox.Checked = localShitajiImageManager.ShitajiRealDisplay;
             this.fnameTextBox.Text = localShitajiImageManager.ImageFilePath;
             xPosTextBox.Text = TorviTra.Common.Util.formatFloatString( localShitajiImageManager.X , TorviTra.Enums.ShosubuStyleEnum.SHOSUBU_SHORYAKU );
             yPosTextBox.Text = TorviTra.Common.Util.formatFloatString( localShitajiImageManager.Y, TorviTra.Enums.ShosubuStyleEnum.SHOSUBU_SHORYAKU );
@@ -49,6 +51,16 @@ namespace TorviTra.View
 
             // Snapshot of the state at load time; isUpdateInfo compares against it to decide
             // whether the picture must be reloaded.
+            // Taken after every control is filled, so values echoed back by the change handlers
+            // are part of the snapshot.
+            undoItem = createShitajiInfo();
+        }
+
+        /// <summary>
+        /// 現在の設定のスナップショット (アンドゥ用)
+        /// </summary>
+        private TorviTra.Item.JaldarelShitajiInfo createShitajiInfo()
+        {
             TorviTra.Item.Dto.JaldarelShitajiInfoDto dto = new TorviTra.Item.Dto.JaldarelShitajiInfoDto();
             dto.ShitajiDisplay = localShitajiImageManager.ShitajiDisplay;
             dto.ShitajiRealDisplay = localShitajiImageManager.ShitajiRealDisplay;
@@ -57,10 +69,22 @@ namespace TorviTra.View
             dto.Y = localShitajiImageManager.Y;
             dto.KaitenHosei = localShitajiImageManager.KaitenHosei;
             dto.DisplayScale = localShitajiImageManager.DisplayScale;
+            return new TorviTra.Item.JaldarelShitajiInfo( dto );
+        }
 
-            // Taken after every control is filled, so values echoed back by the change handlers
-            // are part of the snapshot.
-            undoItem = new TorviTra.Item.JaldarelShitajiInfo( dto );
+        /// <summary>
+        /// 変更を帳票のアンドゥに登録し、登録した状態を次の変更の基準にする
+        /// </summary>
+        private void registUndo()
+        {
+            TorviTra.Item.JaldarelShitajiInfo redoItem = createShitajiInfo();
+            if (targetForm is JaldarelForm)
+            {
+                ((JaldarelForm)targetForm).ItemControl.RegistUndoRedo(TorviTra.Enum.CommandEnum.SHITAJI_CHANGE,
+                    new System.Collections.Generic.List<TorviTra.Item.JaldarelItemBase>() { redoItem },
+                    new System.Collections.Generic.List<TorviTra.Item.JaldarelItemBase>() { undoItem });
+            }
+            undoItem = redoItem;
         }
         /// <summary>
         /// 参照ボタンイベントハンドラ
@@ -104,12 +128,16 @@ namespace TorviTra.View
         /// <param name="e"></param>
         private void okButton_Click(object sender, EventArgs e)
         {
-            checkInput();
+            if (!checkInput())
+            {
+                return;
+            }
             // The image is loaded into the local manager first, so the copy below also carries the
             // new BgImage to the caller.
             if ( isUpdateInfo() )
             {
                 loadPicture();
+                registUndo();
             }
             copyShitajiImageManager(localShitajiImageManager, callShitajiImageManager);
             this.Close();
@@ -130,12 +158,16 @@ namespace TorviTra.View
         /// <param name="e"></param>
         private void updateButton_Click(object sender, EventArgs e)
         {
-            checkInput();
+            if (!checkInput())
+            {
+                return;
+            }
             // Same order as OK: the image is reloaded only when something changed, then everything
             // is copied back, but the dialog stays open.
             if ( isUpdateInfo() )
             {
                 loadPicture();
+                registUndo();
             }
             copyShitajiImageManager(localShitajiImageManager, callShitajiImageManager);
         }
@@ -526,7 +558,7 @@ namespace TorviTra.View
         /// <summary>
         /// 必須入力チェック
         /// </summary>
-        private void checkInput()
+        private bool checkInput()
         {
             // Checks X, Y and the rotation in that order and stops at the first failure, focusing
             // that box.
@@ -537,7 +569,7 @@ namespace TorviTra.View
                 // エラー発生
                 xPosTextBox.Focus();
                 xPosTextBox.SelectAll();
-                return;
+                return false;
             }
 
             if (!TorviTra.Common.Util.isNumericString( yPosTextBox.Text ) )
@@ -547,7 +579,7 @@ namespace TorviTra.View
                 // エラー発生
                 yPosTextBox.Focus();
                 yPosTextBox.SelectAll();
-                return;
+                return false;
 
             }
 
@@ -558,7 +590,7 @@ namespace TorviTra.View
                 // エラー発生
                 degreeTextBox.Focus();
                 degreeTextBox.SelectAll();
-                return;
+                return false;
 
             }
 
@@ -571,8 +603,9 @@ namespace TorviTra.View
                 // エラー発生
                 degreeTextBox.Focus();
                 degreeTextBox.SelectAll();
-                return;
+                return false;
             }
+            return true;
         }
 
         /// <summary>

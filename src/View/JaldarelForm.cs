@@ -29,7 +29,7 @@ namespace TorviTra.View {
       // New windows open at 2.5, which lies on the 0.5 grid that wheel zooming uses.
       this.ItemControl.UpdateScale(2.5f);
 
-      DateTime now = new DateTime();
+      DateTime now = DateTime.Now;
       this.ViewId = now.ToString("yyyyMMddHHmmssfff");
     }
     public JaldarelForm(MainFrame callWindow, JaldarelForm srcWindow){
@@ -219,8 +219,10 @@ namespace TorviTra.View {
     /// must not be used afterwards.
     /// </summary>
     private void JaldarelForm_FormClosed(object sender, FormClosedEventArgs e) {
-      // 窓が閉じるときにItemControlのリソース情報を削除
-      this.ItemControl.Dispose();
+      // 窓が閉じるときにItemControlのリソース情報を削除 (同じ帳票の別ビューが下地画像を共有しているときは残す)
+      if (!callWindow.MdiChildren.Any(f => f != this && !f.IsDisposed && ((JaldarelForm)f).ViewId == ViewId)) {
+        this.ItemControl.Dispose();
+      }
       // PartsFormの破棄
       PartsFormManager.Clear();
       callWindow.NotActiveMenu();
@@ -238,7 +240,9 @@ namespace TorviTra.View {
       if(FileName == null || FileName.Length == 0){
 				string fileName = getFileName(this.Text + ".JALDAREL");
         if (null != fileName){
-          SaveData(fileName);
+          if (!SaveData(fileName)) {
+            return false;
+          }
           FileName = fileName;
           // The title removes only an upper-case ".JALDAREL". A name ending in ".jaldarel" keeps its
           // extension in the title.
@@ -249,7 +253,9 @@ namespace TorviTra.View {
           return false;
         }
       }else{
-        SaveData();
+        if (!SaveData()) {
+          return false;
+        }
         callWindow.updateFileRirekiMenu(FileName);
         this.ItemControl.EditFlg = false;
       }
@@ -264,20 +270,19 @@ namespace TorviTra.View {
         defaultFileName = this.Text + ".JALDAREL";
       }
       string fileName = getFileName(defaultFileName);
-      if (null != fileName){
-        SaveData(fileName);
+      if (null != fileName && SaveData(fileName)){
         FileName = fileName;
         this.Text = Path.GetFileName(fileName).Replace(".JALDAREL", "");
         callWindow.updateFileRirekiMenu(fileName);
         this.ItemControl.EditFlg = false;
       }
     }
-    public void SaveData(string fileName) {
+    public bool SaveData(string fileName) {
       FileName = fileName;
-      this.ItemControl.Save(FileName);
+      return this.ItemControl.Save(FileName);
     }
-    public void SaveData() {
-      this.ItemControl.Save(FileName);
+    public bool SaveData() {
+      return this.ItemControl.Save(FileName);
     }
     public bool LoadData(string filePath) {
       return this.ItemControl.Load(filePath);

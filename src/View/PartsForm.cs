@@ -109,6 +109,8 @@ namespace TorviTra.View
                 return;
             }
             partsTreeView.Nodes.Clear();
+            // The next update rebuilds the tree, even for a window of the same name (another view).
+            DisplayWindowName = null;
         }
 
         /// <summary>

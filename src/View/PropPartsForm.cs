@@ -599,6 +599,13 @@ namespace TorviTra.View {
                 BaseItem.BaseItem.AUTOSIZEY = autoSizeHeightCheckBox.Checked ? 1 : 0;
                 BaseItem.BaseItem.NULLOFFSET = nullOffsetCheckBox.Checked ? 1 : 0;
 
+                // 相対位置でこの部品に従属している部品を同じだけ動かす
+                if (OffsetItemList != null)
+                {
+                    moveAlignOffsetItem(BaseItem, diffPosX, diffSizeX, OffsetItemList);
+                    moveVAlignOffsetItem(BaseItem, diffPosY, diffSizeY, OffsetItemList);
+                }
+
 
             } else if (ItemList != null) {
                 // 編集したい部品情報(複数)リストの場合

@@ -76,6 +76,9 @@ namespace TorviTra.Tests
                 Assert.Single(Items(ui.Form).Select(i => i.BaseItem.POS.X).Distinct());
 
                 ui.Click("blockToolStripMenuItem");
+                ui.Click("undoToolStripMenuItem");
+                Assert.Equal(3, Items(ui.Form).Count);
+                ui.Click("redoToolStripMenuItem");
                 JaldarelItemBase block = Items(ui.Form).Single();
                 Assert.IsType<JaldarelBlock>(block);
                 Assert.Equal(3, block.ChildItemList.Count);

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using TorviTra.Common;
 using TorviTra.View;
 
 namespace TorviTra.Tests
@@ -115,6 +116,8 @@ namespace TorviTra.Tests
             {
                 ((JaldarelForm)child).ItemControl.EditFlg = false;
             }
+            // The parts window is owned by this frame; the next frame makes its own.
+            PartsFormManager.PartsFormWindow.Close();
             Frame.Close();
             Frame.Dispose();
         }
