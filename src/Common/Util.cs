@@ -1137,7 +1137,7 @@ namespace TorviTra.Common
         }
 
         /// <summary>
-        /// プリンターからマージンのピクセルを取得する
+        /// プリンターの余白を取得する (Margins と同じ 1/100 インチ)
         /// </summary>
         /// <param name="pageSetting"></param>
         /// <param name="isPreview"></param>
@@ -1154,7 +1154,7 @@ namespace TorviTra.Common
             {
 
                 marginLeft += pageSetting.HardMarginX;
-                marginLeft += 3.937f; //印刷モデルのキャリブレーションとして1ｃｍを足す
+                marginLeft += 3.937f; //印刷モデルのキャリブレーションとして1mmを足す
                 marginTop += pageSetting.HardMarginY;
             }
             else
@@ -1179,14 +1179,14 @@ namespace TorviTra.Common
             if (tmpMarginLeft < 100) tmpMarginLeft = 100;                                 //マージンの左サイズ未満のチェック
             if (tmpMarginTop < 100) tmpMarginTop = 100;                                   //マージンの上のサイズのチェック
 
-            //mmをドットに変更
-            int prnMagneLeft =  ConvertMilMeterXToPixcelX(tmpMarginLeft,1, isPreview ? false : true); //プリンタのマージンを呼ぶ前提
+            //mmを1/100インチに戻す (Margins の単位)
+            int prnMagneLeft = (int)(tmpMarginLeft * 3.937f / 100);
 
-            int prnMagneTop = ConvertMilMeterXToPixcelX(tmpMarginTop, 1, isPreview ? false : true);
+            int prnMagneTop = (int)(tmpMarginTop * 3.937f / 100);
 
-            int prnMagneRight = ConvertMilMeterXToPixcelX(tmpMarginRight, 1, isPreview ? false : true); //プリンタのマージンを呼ぶ前提
+            int prnMagneRight = (int)(tmpMarginRight * 3.937f / 100);
 
-            int prnMagneBottom = ConvertMilMeterXToPixcelX(tmpMarginBottom, 1, isPreview ? false : true); //プリンタのマージンを呼ぶ前提
+            int prnMagneBottom = (int)(tmpMarginBottom * 3.937f / 100);
 
 
             return new Margins(prnMagneLeft , prnMagneRight , prnMagneTop , prnMagneBottom );

@@ -36,7 +36,8 @@ namespace TorviTra.Control {
             _printDialog.Document = _printDocument;
 
             //===印刷の初期設定を行う===
-            _printDocument.OriginAtMargins = true;
+            // 原点は PrintPage で余白の位置に移す (OriginAtMargins を使わない Mono でも同じ位置になる)
+            _printDocument.OriginAtMargins = false;
             // The dialog's defaults are copied from the stored page settings so the print matches
             // the preview layout.
             _printDocument.DefaultPageSettings.Landscape = PageSettings.Landscape;
@@ -73,6 +74,9 @@ namespace TorviTra.Control {
             // The items draw in pixel units, so the printer Graphics is switched from its default
             // unit before painting.
             e.Graphics.PageUnit = GraphicsUnit.Pixel;
+            // 印刷可能領域の原点から余白の位置へ (単位は 1/100 インチ)
+            e.Graphics.TranslateTransform((e.PageSettings.Margins.Left - e.PageSettings.HardMarginX) * e.Graphics.DpiX / 100f,
+                (e.PageSettings.Margins.Top - e.PageSettings.HardMarginY) * e.Graphics.DpiY / 100f);
             // 描画する
             outputPrinter(itemControler, e.Graphics, e.PageSettings, false);
         }
@@ -100,6 +104,9 @@ namespace TorviTra.Control {
                 imageX = imageY;
                 imageY = tmp;
             }
+            // 表示倍率によらず実寸で描く
+            float scale = control.Scale;
+            control.UpdateScale(1f);
             // 指定プリンタでの印刷情報でビットマップを作成する。
             if (isPreview) {
                 // プレビューの場合
@@ -125,6 +132,7 @@ namespace TorviTra.Control {
                     }
                 }
             }
+            control.UpdateScale(scale);
         }
     }
 }
