@@ -3,7 +3,7 @@ CONFIG ?= Debug
 BIN := src/bin/$(CONFIG)/net48
 TESTBIN := tests/TorviTra.Tests/bin/$(CONFIG)/net48
 XUNIT := $(HOME)/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
-STUBS := stubs/bin/libkernel32.so stubs/bin/libgdi32.so
+STUBS := stubs/bin/libkernel32.so stubs/bin/libgdi32.so stubs/bin/libmscms.so
 
 export MONO_IOMAP := all
 
@@ -15,7 +15,7 @@ stubs: $(STUBS)
 
 stubs/bin/lib%.so: stubs/%/*.c
 	mkdir -p stubs/bin
-	gcc -shared -fPIC -O2 -Wall -o $@ $< -ldl
+	gcc -shared -fPIC -O2 -Wall -o $@ $< -ldl -llcms2
 
 build: stubs
 	dotnet build src/TorviTra.csproj -c $(CONFIG) -v q -nologo
