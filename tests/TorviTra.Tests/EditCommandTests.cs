@@ -176,6 +176,15 @@ namespace TorviTra.Tests
                 tree.SelectedNode = page.Nodes.Cast<TreeNode>().First(n => n.Name == text.Index.ToString());
                 Assert.Equal(new[] { text }, ui.Form.ItemControl.getSelectedItemList());
                 Assert.StartsWith("[" + text.BaseItem.ItemName + "](X=", tree.SelectedNode.Text);
+
+                // Hidden from the View menu, then made anew.
+                ui.Click("partsWindowToolStripMenuItem");
+                Assert.True(PartsFormManager.PartsFormWindow.IsDisposed);
+                Assert.False(ui.Menu("partsWindowToolStripMenuItem").Checked);
+                ui.Click("partsWindowToolStripMenuItem");
+                Assert.True(PartsFormManager.PartsFormWindow.Visible);
+                PartsFormManager.UpdateWindow();
+                Assert.Equal(2, ((TreeView)PartsFormManager.PartsFormWindow.Controls["partsTreeView"]).Nodes[0].Nodes.Count);
             }
         }
 

@@ -64,6 +64,9 @@ namespace TorviTra.Tests
 
             TestUtil.RunProgram(dir, "/ls", "in", "out");
 
+            // The layouts are not overwritten by their LOF files.
+            Assert.StartsWith("JALDAREL_APP", TestUtil.ReadText(Path.Combine(dir, "out", "top.jaldarel")));
+            Assert.StartsWith("JALDAREL_APP", TestUtil.ReadText(Path.Combine(dir, "out", "sub", "low.jaldarel")));
             Assert.Contains("\"上\"", TestUtil.ReadText(Path.Combine(dir, "out", "top.jaldarel")));
             Assert.Contains("STR=\"上\"", TestUtil.ReadText(Path.Combine(dir, "out", "top.LOF")));
             Assert.Contains("\"下\"", TestUtil.ReadText(Path.Combine(dir, "out", "sub", "low.jaldarel")));

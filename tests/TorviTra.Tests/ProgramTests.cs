@@ -1,11 +1,24 @@
 using System.IO;
 using System.Text.RegularExpressions;
+using TorviTra.Common;
 using Xunit;
 
 namespace TorviTra.Tests
 {
     public class ProgramTests
     {
+        [Fact]
+        public void StartWithoutALicenceIsRefused()
+        {
+            TestUtil.Init();
+            using (Dialogs dialogs = new Dialogs())
+            {
+                Assert.False(new LisenceManager().CheckLicense());
+                Assert.Equal(new[] { "ライセンス認証に失敗しました。" }, dialogs.Messages);
+            }
+            Assert.False(LisenceManager.ValidPdfMode);
+        }
+
         [Fact]
         public void LofSwitchConvertsEveryItemOfALayout()
         {
