@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using TorviTra.Common;
@@ -59,9 +58,9 @@ namespace TorviTra.Tests
                         if (!(f is PropPartsForm)) return false;
                         foreach (var box in new[] { new { Name = "redTextBox", Value = "200" }, new { Name = "greenTextBox", Value = "30" }, new { Name = "blueTextBox", Value = "60" } })
                         {
-                            ((TextBox)f.GetType().GetField(box.Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).Text = box.Value;
+                            TestUtil.Field<TextBox>(f, box.Name).Text = box.Value;
                         }
-                        ((Button)f.GetType().GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick();
+                        TestUtil.Field<Button>(f, "okButton").PerformClick();
                         return true;
                     }))
                     {

@@ -14,28 +14,23 @@ namespace TorviTra.Tests
     /// <summary>The Edit, View and Window commands of the main window on the active document.</summary>
     public class EditCommandTests
     {
-        private static List<JaldarelItemBase> Items(JaldarelForm form)
-        {
-            return form.ItemControl.getItemList(SortTypeEnum.CLICK);
-        }
-
         [Fact]
         public void CutPasteMovesAndCopyPasteTwiceGivesTwoOffsetCopies()
         {
             using (Ui ui = new Ui())
             {
                 ui.Draw("stringToolStripButton", 20, 20, 200, 80);
-                Point pos = Items(ui.Form)[0].BaseItem.POS;
+                Point pos = ui.Items()[0].BaseItem.POS;
 
                 ui.Click("cutToolStripMenuItem");
-                Assert.Empty(Items(ui.Form));
+                Assert.Empty(ui.Items());
                 ui.Click("pasteToolStripMenuItem");
-                Assert.Equal(pos, Items(ui.Form).Single().BaseItem.POS);
+                Assert.Equal(pos, ui.Items().Single().BaseItem.POS);
 
                 ui.Click("copyToolStripMenuItem");
                 ui.Click("pasteToolStripMenuItem");
                 ui.Click("pasteToolStripMenuItem");
-                List<Point> positions = Items(ui.Form).Select(i => i.BaseItem.POS).OrderBy(p => p.X).ToList();
+                List<Point> positions = ui.Items().Select(i => i.BaseItem.POS).OrderBy(p => p.X).ToList();
                 Assert.Equal(new[] { pos, new Point(pos.X + 100, pos.Y + 100), new Point(pos.X + 200, pos.Y + 200) }, positions);
             }
         }
@@ -46,18 +41,18 @@ namespace TorviTra.Tests
             using (Ui ui = new Ui())
             {
                 ui.Draw("stringToolStripButton", 20, 20, 200, 80);
-                JaldarelItemBase item = Items(ui.Form)[0];
+                JaldarelItemBase item = ui.Items()[0];
                 Point before = item.BaseItem.POS;
                 ui.Drag(item.AbsoluteX + 40, item.AbsoluteY + 20, item.AbsoluteX + 140, item.AbsoluteY + 20);
-                Point after = Items(ui.Form)[0].BaseItem.POS;
+                Point after = ui.Items()[0].BaseItem.POS;
                 Assert.NotEqual(before, after);
 
                 ui.Click("undoToolStripMenuItem");
-                Assert.Equal(before, Items(ui.Form)[0].BaseItem.POS);
+                Assert.Equal(before, ui.Items()[0].BaseItem.POS);
                 Assert.True(ui.Menu("redoToolStripMenuItem").Enabled);
 
                 ui.Click("redoToolStripMenuItem");
-                Assert.Equal(after, Items(ui.Form)[0].BaseItem.POS);
+                Assert.Equal(after, ui.Items()[0].BaseItem.POS);
             }
         }
 
@@ -73,13 +68,13 @@ namespace TorviTra.Tests
                 Assert.Equal(3, ui.Form.ItemControl.getSelectedItemList().Count);
 
                 ui.Click("leftArrangeToolStripMenuItem");
-                Assert.Single(Items(ui.Form).Select(i => i.BaseItem.POS.X).Distinct());
+                Assert.Single(ui.Items().Select(i => i.BaseItem.POS.X).Distinct());
 
                 ui.Click("blockToolStripMenuItem");
                 ui.Click("undoToolStripMenuItem");
-                Assert.Equal(3, Items(ui.Form).Count);
+                Assert.Equal(3, ui.Items().Count);
                 ui.Click("redoToolStripMenuItem");
-                JaldarelItemBase block = Items(ui.Form).Single();
+                JaldarelItemBase block = ui.Items().Single();
                 Assert.IsType<JaldarelBlock>(block);
                 Assert.Equal(3, block.ChildItemList.Count);
 
@@ -87,11 +82,11 @@ namespace TorviTra.Tests
                 block.Selecting = false;
                 ui.Frame.changeActiveMenu(ui.Form.ItemControl.getSelectedItemList());
                 ui.Click("releaseBlockToolStripMenuItem");
-                Assert.Equal(3, Items(ui.Form).Count(i => i is JaldarelString));
+                Assert.Equal(3, ui.Items().Count(i => i is JaldarelString));
 
                 ui.Click("selectAllToolStripMenuItem");
                 ui.Click("deleteToolStripMenuItem");
-                Assert.DoesNotContain(Items(ui.Form), i => i is JaldarelString);
+                Assert.DoesNotContain(ui.Items(), i => i is JaldarelString);
             }
         }
 
@@ -110,7 +105,7 @@ namespace TorviTra.Tests
                     }
                     Assert.True(grid.OnGridLine);
                     ui.Draw("stringToolStripButton", 23, 27, 203, 87);
-                    Point pos = Items(ui.Form)[0].BaseItem.POS;
+                    Point pos = ui.Items()[0].BaseItem.POS;
                     Assert.Equal(0, pos.X % grid.Width);
                     Assert.Equal(0, pos.Y % grid.Height);
                 }
@@ -171,7 +166,7 @@ namespace TorviTra.Tests
                 Assert.Equal("[Page]", page.Text);
                 Assert.Equal(2, page.Nodes.Count);
 
-                JaldarelItemBase text = Items(ui.Form).First(i => i is JaldarelString);
+                JaldarelItemBase text = ui.Items().First(i => i is JaldarelString);
                 ui.Form.ItemControl.ClearSelectAll();
                 tree.SelectedNode = page.Nodes.Cast<TreeNode>().First(n => n.Name == text.Index.ToString());
                 Assert.Equal(new[] { text }, ui.Form.ItemControl.getSelectedItemList());
@@ -202,10 +197,10 @@ namespace TorviTra.Tests
 
                 first.Activate();
                 ui.Form = first;
-                JaldarelItemBase item = Items(first)[0];
+                JaldarelItemBase item = ui.Items(first)[0];
                 ui.Drag(item.AbsoluteX + 40, item.AbsoluteY + 20, item.AbsoluteX + 140, item.AbsoluteY + 60);
 
-                JaldarelItemBase view = Items(second)[0];
+                JaldarelItemBase view = ui.Items(second)[0];
                 Assert.Equal(item.BaseItem.POS, view.BaseItem.POS);
                 Assert.Equal(item.AbsoluteX, view.AbsoluteX);
             }
@@ -225,7 +220,7 @@ namespace TorviTra.Tests
             using (Ui ui = new Ui())
             {
                 ui.Draw("stringToolStripButton", 20, 20, 200, 60);
-                JaldarelItemBase item = Items(ui.Form)[0];
+                JaldarelItemBase item = ui.Items()[0];
                 Point pos = item.BaseItem.POS;
                 // A press on the page focuses the MDI client, which then gets the keys.
                 System.Windows.Forms.Control client = ui.Form.getPaintPanel().Parent.Parent;

@@ -39,12 +39,18 @@ namespace TorviTra.Tests
             }
         }
 
-        /// <summary>Waits for the PDF of the job and renders its first page at 100 dpi.</summary>
-        private static Bitmap PrintedPage(DateTime since)
+        /// <summary>The PDF files printed so far.</summary>
+        private static string[] Printed()
+        {
+            return Directory.Exists(PdfDir) ? Directory.GetFiles(PdfDir, "*.pdf") : new string[0];
+        }
+
+        /// <summary>Waits for a PDF that was not there before and renders its first page at 100 dpi.</summary>
+        private static Bitmap PrintedPage(string[] before)
         {
             for (int i = 0; i < 200; i++)
             {
-                FileInfo pdf = Directory.Exists(PdfDir) ? new DirectoryInfo(PdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= since).OrderBy(f => f.LastWriteTime).LastOrDefault() : null;
+                FileInfo pdf = Printed().Except(before).Select(f => new FileInfo(f)).FirstOrDefault();
                 if (pdf != null && pdf.Length > 0)
                 {
                     Thread.Sleep(500);
@@ -79,7 +85,7 @@ namespace TorviTra.Tests
         [Fact]
         public void PrintedFrameAndTextKeepTheirSizeOnPaper()
         {
-            DateTime since = DateTime.Now.AddSeconds(-1);
+            string[] before = Printed();
             using (Ui ui = new Ui())
             using (new Dialogs(Accept))
             {
@@ -92,7 +98,7 @@ namespace TorviTra.Tests
                 Size frame = line.SIZE;
                 ui.Click("printToolStripMenuItem");
 
-                Bitmap page = PrintedPage(since);
+                Bitmap page = PrintedPage(before);
                 Rectangle ink = Ink(page);
                 // The text is printed inside the frame.
                 Assert.Contains(Enumerable.Range(ink.Left + 10, ink.Width - 20), x => Enumerable.Range(ink.Top + 10, ink.Height - 20).Any(y => page.GetPixel(x, y).GetBrightness() < 0.2f));
@@ -107,8 +113,9 @@ namespace TorviTra.Tests
         }
 
         [Fact]
-        public void PreviewShowsThePageAndItsButtonsZoom()
+        public void PreviewShowsThePageZoomsAndPrints()
         {
+            string[] before = Printed();
             PrintPreviewControl preview = null;
             double[] zooms = new double[3];
             bool[] auto = new bool[3];
@@ -116,7 +123,7 @@ namespace TorviTra.Tests
             using (Ui ui = new Ui())
             using (new Dialogs(f =>
             {
-                if (!(f is PrintViewerForm)) return false;
+                if (!(f is PrintViewerForm)) return Accept(f);
                 preview = All(f).OfType<PrintPreviewControl>().Single();
                 Application.DoEvents();
                 for (int i = 0; i < 20; i++)
@@ -137,7 +144,7 @@ namespace TorviTra.Tests
                 auto[1] = preview.AutoZoom;
                 ((Button)f.Controls["syukuSyoButton"]).PerformClick();
                 auto[2] = preview.AutoZoom;
-                ((Button)f.Controls["closeButton"]).PerformClick();
+                ((Button)f.Controls["printButton"]).PerformClick();
                 return true;
             }))
             {
@@ -148,6 +155,9 @@ namespace TorviTra.Tests
             Assert.Contains(Enumerable.Range(0, shown.Width), x => Enumerable.Range(0, shown.Height).Any(y => shown.GetPixel(x, y).GetBrightness() < 0.4f));
             Assert.Equal(new[] { true, false, true }, auto);
             Assert.Equal(zooms[0] + 0.5, zooms[1], 3);
+            // Its print button leads to the print dialog and the printer.
+            Bitmap printed = PrintedPage(before);
+            Assert.Contains(Enumerable.Range(0, printed.Width), x => Enumerable.Range(0, printed.Height).Any(y => printed.GetPixel(x, y).GetBrightness() < 0.2f));
         }
     }
 }

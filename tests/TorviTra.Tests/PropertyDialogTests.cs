@@ -13,15 +13,9 @@ namespace TorviTra.Tests
     /// <summary>The page dialog, page-size presets and the item properties dialog.</summary>
     public class PropertyDialogTests
     {
-        /// <summary>A private control of a dialog, as the user sees it.</summary>
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         private static void Ok(Form form)
         {
-            Field<Button>(form, "okButton").PerformClick();
+            TestUtil.Field<Button>(form, "okButton").PerformClick();
         }
 
         [Fact]
@@ -31,7 +25,7 @@ namespace TorviTra.Tests
             using (new Dialogs(f =>
             {
                 if (!(f is PropPageForm)) return false;
-                ComboBox sizes = Field<ComboBox>(f, "sizeComboBox");
+                ComboBox sizes = TestUtil.Field<ComboBox>(f, "sizeComboBox");
                 sizes.SelectedIndex = sizes.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith("はがき"));
                 Ok(f);
                 return true;
@@ -62,9 +56,9 @@ namespace TorviTra.Tests
                 {
                     if (f is AddSizeForm)
                     {
-                        Field<TextBox>(f, "sizeNameTextBox").Text = "試し";
-                        Field<TextBox>(f, "widthTextBox").Text = "50";
-                        Field<TextBox>(f, "heightTextBox").Text = "30.5";
+                        TestUtil.Field<TextBox>(f, "sizeNameTextBox").Text = "試し";
+                        TestUtil.Field<TextBox>(f, "widthTextBox").Text = "50";
+                        TestUtil.Field<TextBox>(f, "heightTextBox").Text = "30.5";
                         Ok(f);
                         return true;
                     }
@@ -72,12 +66,12 @@ namespace TorviTra.Tests
                     if (listed == null)
                     {
                         listed = new string[0];
-                        Field<Button>(f, "addSizeButton").PerformClick();
+                        TestUtil.Field<Button>(f, "addSizeButton").PerformClick();
                     }
                     else
                     {
-                        listed = Field<ComboBox>(f, "sizeComboBox").Items.Cast<string>().ToArray();
-                        Field<Button>(f, "cancelButton").PerformClick();
+                        listed = TestUtil.Field<ComboBox>(f, "sizeComboBox").Items.Cast<string>().ToArray();
+                        TestUtil.Field<Button>(f, "cancelButton").PerformClick();
                     }
                     return false;
                 }))
@@ -109,20 +103,20 @@ namespace TorviTra.Tests
                     JaldarelItemBase item = ui.Form.ItemControl.getSelectedItemList().Single();
                     if (item is JaldarelString)
                     {
-                        Field<TextBox>(f, "stringTextBox").Text = "山田";
-                        ComboBox font = Field<ComboBox>(f, "wabunFontComboBox");
+                        TestUtil.Field<TextBox>(f, "stringTextBox").Text = "山田";
+                        ComboBox font = TestUtil.Field<ComboBox>(f, "wabunFontComboBox");
                         font.SelectedIndex = font.Items.Count - 1;
-                        Field<TextBox>(f, "redTextBox").Text = "255";
-                        Field<TextBox>(f, "greenTextBox").Text = "10";
-                        Field<TextBox>(f, "blueTextBox").Text = "20";
+                        TestUtil.Field<TextBox>(f, "redTextBox").Text = "255";
+                        TestUtil.Field<TextBox>(f, "greenTextBox").Text = "10";
+                        TestUtil.Field<TextBox>(f, "blueTextBox").Text = "20";
                     }
                     else if (item is JaldarelRuledLine)
                     {
-                        Field<TextBox>(f, "lineSizeTextBox").Text = "0.5";
+                        TestUtil.Field<TextBox>(f, "lineSizeTextBox").Text = "0.5";
                     }
                     else
                     {
-                        Field<TextBox>(f, "filePathTextBox").Text = picture;
+                        TestUtil.Field<TextBox>(f, "filePathTextBox").Text = picture;
                     }
                     Ok(f);
                     return true;

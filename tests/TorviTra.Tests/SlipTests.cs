@@ -15,16 +15,6 @@ namespace TorviTra.Tests
     /// <summary>Editing parts that nothing joined, and the editing slips mended in place.</summary>
     public class SlipTests
     {
-        private static List<JaldarelItemBase> Items(JaldarelForm form)
-        {
-            return form.ItemControl.getItemList(SortTypeEnum.CLICK);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
         private static void Select(Ui ui, params JaldarelItemBase[] items)
         {
             ui.Form.ItemControl.ClearSelectAll();
@@ -42,21 +32,21 @@ namespace TorviTra.Tests
             {
                 ui.Draw("blockToolStripButton", 20, 20, 400, 300);
                 ui.Draw("stringToolStripButton", 60, 60, 200, 100);
-                JaldarelItemBase block = Items(ui.Form).Single();
+                JaldarelItemBase block = ui.Items().Single();
                 JaldarelItemBase text = block.ChildItemList.Single();
                 Point at = new Point(text.AbsoluteX, text.AbsoluteY);
 
                 Select(ui, block);
                 ui.Click("deleteBlockToolStripMenuItem");
 
-                JaldarelItemBase left = Items(ui.Form).Single();
+                JaldarelItemBase left = ui.Items().Single();
                 Assert.IsType<JaldarelString>(left);
                 Assert.Null(left.ParentItem);
                 Assert.InRange(left.AbsoluteX - at.X, -1, 1);
                 Assert.InRange(left.AbsoluteY - at.Y, -1, 1);
 
                 ui.Click("undoToolStripMenuItem");
-                JaldarelItemBase back = Items(ui.Form).Single();
+                JaldarelItemBase back = ui.Items().Single();
                 Assert.IsType<JaldarelBlock>(back);
                 Assert.Single(back.ChildItemList);
             }
@@ -95,21 +85,21 @@ namespace TorviTra.Tests
             using (Ui ui = new Ui())
             {
                 ui.Form = ui.Frame.OpenFile(path);
-                JaldarelItemBase a = Items(ui.Form).First(i => i.BaseItem.ItemName == "a");
-                JaldarelItemBase b = Items(ui.Form).First(i => i.BaseItem.ItemName == "b");
+                JaldarelItemBase a = ui.Items().First(i => i.BaseItem.ItemName == "a");
+                JaldarelItemBase b = ui.Items().First(i => i.BaseItem.ItemName == "b");
                 Point gap = new Point(b.BaseItem.POS.X - a.BaseItem.POS.X, b.BaseItem.POS.Y - a.BaseItem.POS.Y);
 
                 Select(ui, a);
                 ui.Drag(a.AbsoluteX + 30, a.AbsoluteY + 10, a.AbsoluteX + 80, a.AbsoluteY + 40);
-                b = Items(ui.Form).First(i => i.BaseItem.ItemName == "b");
+                b = ui.Items().First(i => i.BaseItem.ItemName == "b");
                 Assert.NotEqual(new Point(500, 500), a.BaseItem.POS);
                 Assert.Equal(gap, new Point(b.BaseItem.POS.X - a.BaseItem.POS.X, b.BaseItem.POS.Y - a.BaseItem.POS.Y));
 
                 using (new Dialogs(f =>
                 {
                     if (!(f is PropPartsForm)) return false;
-                    Field<TextBox>(f, "leftTextBox").Text = "30";
-                    Field<Button>(f, "okButton").PerformClick();
+                    TestUtil.Field<TextBox>(f, "leftTextBox").Text = "30";
+                    TestUtil.Field<Button>(f, "okButton").PerformClick();
                     return true;
                 }))
                 {
@@ -133,21 +123,21 @@ namespace TorviTra.Tests
                 using (Dialogs dialogs = new Dialogs())
                 {
                     dialog.Show(ui.Frame);
-                    Field<TextBox>(dialog, "fnameTextBox").Text = image;
-                    Field<TextBox>(dialog, "xPosTextBox").Text = "x";
-                    Field<Button>(dialog, "okButton").PerformClick();
+                    TestUtil.Field<TextBox>(dialog, "fnameTextBox").Text = image;
+                    TestUtil.Field<TextBox>(dialog, "xPosTextBox").Text = "x";
+                    TestUtil.Field<Button>(dialog, "okButton").PerformClick();
                     Application.DoEvents();
                     Assert.Contains("数字を入力して下さい。", dialogs.Messages);
                 }
                 Assert.True(dialog.Visible);
                 Assert.Equal("", background.ImageFilePath);
 
-                Field<TextBox>(dialog, "xPosTextBox").Text = "10";
-                Field<CheckBox>(dialog, "imgSyncCheckBox").Checked = true;
-                Field<TextBox>(dialog, "yPosTextBox").Text = "5";
+                TestUtil.Field<TextBox>(dialog, "xPosTextBox").Text = "10";
+                TestUtil.Field<CheckBox>(dialog, "imgSyncCheckBox").Checked = true;
+                TestUtil.Field<TextBox>(dialog, "yPosTextBox").Text = "5";
                 Assert.Equal(500, background.Y);
 
-                Field<Button>(dialog, "okButton").PerformClick();
+                TestUtil.Field<Button>(dialog, "okButton").PerformClick();
                 Assert.NotNull(background.BgImage);
                 Assert.True(ui.Menu("undoToolStripMenuItem").Enabled || ui.Form.ItemControl.canUndo());
 
@@ -164,7 +154,7 @@ namespace TorviTra.Tests
             using (Ui ui = new Ui())
             {
                 ui.Draw("pictureToolStripButton", 20, 20, 120, 120);
-                ((JaldarelPicture)Items(ui.Form)[0]).BaseItem.PICFNAME = "card.pdf";
+                ((JaldarelPicture)ui.Items()[0]).BaseItem.PICFNAME = "card.pdf";
                 List<string> recent = Util.getOpenFileHistory();
                 using (Dialogs dialogs = new Dialogs())
                 {
@@ -175,7 +165,7 @@ namespace TorviTra.Tests
                 Assert.True(ui.Form.ItemControl.EditFlg);
                 Assert.Equal(recent, Util.getOpenFileHistory());
 
-                ((JaldarelPicture)Items(ui.Form)[0]).BaseItem.PICFNAME = "card.png";
+                ((JaldarelPicture)ui.Items()[0]).BaseItem.PICFNAME = "card.png";
                 Assert.True(ui.Form.SaveFile());
                 Assert.False(ui.Form.ItemControl.EditFlg);
                 ui.Click("copyToolStripMenuItem");
@@ -191,13 +181,13 @@ namespace TorviTra.Tests
             {
                 ui.Draw("blockToolStripButton", 20, 20, 400, 300);
                 ui.Draw("stringToolStripButton", 60, 60, 200, 100);
-                JaldarelItemBase block = Items(ui.Form).Single();
+                JaldarelItemBase block = ui.Items().Single();
 
                 Select(ui, block.ChildItemList.Single());
                 ui.Click("copyToolStripMenuItem");
                 ui.Click("pasteToolStripMenuItem");
 
-                Assert.Single(Items(ui.Form));
+                Assert.Single(ui.Items());
                 Assert.Equal(2, block.ChildItemList.Count);
             }
         }
@@ -209,7 +199,7 @@ namespace TorviTra.Tests
             {
                 ui.Draw("pictureToolStripButton", 20, 20, 120, 70);
                 ui.Draw("pictureToolStripButton", 200, 20, 240, 100);
-                List<JaldarelItemBase> items = Items(ui.Form);
+                List<JaldarelItemBase> items = ui.Items();
                 items.ForEach(i => i.BaseItem.XYRatio = 1);
                 Dictionary<JaldarelItemBase, float> ratios = items.ToDictionary(i => i, i => (float)i.Width / i.Height);
 
@@ -218,7 +208,7 @@ namespace TorviTra.Tests
                 Rectangle r = first.GetDrawRectangle();
                 ui.Drag(r.Left + r.Width / 2, r.Bottom + 3, r.Left + r.Width / 2, r.Bottom + 43);
 
-                foreach (JaldarelItemBase item in Items(ui.Form))
+                foreach (JaldarelItemBase item in ui.Items())
                 {
                     Assert.InRange((float)item.Width / item.Height, ratios.First(p => p.Key.Index == item.Index).Value * 0.9f, ratios.First(p => p.Key.Index == item.Index).Value * 1.1f);
                 }

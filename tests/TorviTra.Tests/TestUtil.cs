@@ -61,6 +61,12 @@ namespace TorviTra.Tests
             }
         }
 
+        /// <summary>A private control or field of a form, as the user sees it.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
         /// <summary>Reads a file written in the program's encoding (Jaldarel.ini ENCODING).</summary>
         public static string ReadText(string path)
         {

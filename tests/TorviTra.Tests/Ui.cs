@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using TorviTra.Common;
+using TorviTra.Enums;
+using TorviTra.Item;
 using TorviTra.View;
 
 namespace TorviTra.Tests
@@ -23,6 +26,12 @@ namespace TorviTra.Tests
             Frame.Show();
             Form = Frame.NewFile();
             Application.DoEvents();
+        }
+
+        /// <summary>The document's top-level items, front first.</summary>
+        public List<JaldarelItemBase> Items(JaldarelForm form = null)
+        {
+            return (form ?? Form).ItemControl.getItemList(SortTypeEnum.CLICK);
         }
 
         public ToolStripItem Tool(string name)

@@ -9,18 +9,13 @@ namespace TorviTra.Tests
     /// <summary>Moving, resizing, copying and selecting with the mouse (drawn through the gdi32 stand-in).</summary>
     public class WindowControlerTests
     {
-        private static List<JaldarelItemBase> Items(Ui ui)
-        {
-            return ui.Form.ItemControl.getItemList(SortTypeEnum.CLICK);
-        }
-
         [Fact]
         public void DraggingAnItemMovesItByTheDraggedDistance()
         {
             using (Ui ui = new Ui())
             {
                 ui.Draw("stringToolStripButton", 20, 20, 200, 80);
-                JaldarelItemBase item = Items(ui)[0];
+                JaldarelItemBase item = ui.Items()[0];
                 int x = item.AbsoluteX, y = item.AbsoluteY;
 
                 ui.Drag(x + 50, y + 20, x + 90, y + 50);
@@ -37,7 +32,7 @@ namespace TorviTra.Tests
             using (Ui ui = new Ui())
             {
                 ui.Draw("blockToolStripButton", 20, 20, 200, 80);
-                JaldarelItemBase item = Items(ui)[0];
+                JaldarelItemBase item = ui.Items()[0];
                 int x = item.AbsoluteX, w = item.Width, h = item.Height;
 
                 ui.Drag(x + w, item.AbsoluteY + h, x + w + 30, item.AbsoluteY + h + 20);
@@ -54,7 +49,7 @@ namespace TorviTra.Tests
             using (Ui ui = new Ui())
             {
                 ui.Draw("stringToolStripButton", 20, 20, 200, 80);
-                JaldarelItemBase item = Items(ui)[0];
+                JaldarelItemBase item = ui.Items()[0];
                 int x = item.AbsoluteX;
 
                 using (Ui.Hold(Keys.Control))
@@ -62,7 +57,7 @@ namespace TorviTra.Tests
                     ui.Drag(x + 50, item.AbsoluteY + 20, x + 50, item.AbsoluteY + 120);
                 }
 
-                List<JaldarelItemBase> items = Items(ui);
+                List<JaldarelItemBase> items = ui.Items();
                 Assert.Equal(2, items.Count);
                 Assert.Equal(x, item.AbsoluteX);
                 Assert.Contains(items, i => i != item && i.BaseItem.ItemName == item.BaseItem.ItemName + "(1)" && i.AbsoluteY > item.AbsoluteY + 90);
@@ -77,7 +72,7 @@ namespace TorviTra.Tests
                 ui.Draw("blockToolStripButton", 20, 150, 420, 400);
                 ui.Draw("stringToolStripButton", 20, 20, 200, 80);
                 JaldarelItemBase block = ui.Form.ItemControl.getItemList(SortTypeEnum.DRAW)[0];
-                JaldarelItemBase text = Items(ui)[0];
+                JaldarelItemBase text = ui.Items()[0];
 
                 using (Ui.Hold(Keys.Shift))
                 {
@@ -86,7 +81,7 @@ namespace TorviTra.Tests
 
                 Assert.IsType<JaldarelBlock>(block);
                 Assert.Same(block, text.ParentItem);
-                Assert.Single(Items(ui));
+                Assert.Single(ui.Items());
             }
         }
 
