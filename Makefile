@@ -22,7 +22,7 @@ build: stubs
 
 test: stubs
 	dotnet build tests/TorviTra.Tests/TorviTra.Tests.csproj -c $(CONFIG) -v q -nologo
-	cd $(TESTBIN) && xvfb-run -a -s "-screen 0 1280x1024x24" mono $(XUNIT) TorviTra.Tests.dll -parallel none -noshadow -xml results.xml; \
+	cd $(TESTBIN) && timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" mono $(XUNIT) TorviTra.Tests.dll -parallel none -noshadow -xml results.xml; \
 	status=$$?; \
 	sed -n 's/.*<assembly .* passed="\([0-9]*\)" failed="\([0-9]*\)".*/\1 passed, \2 failed/p' results.xml; \
 	exit $$status

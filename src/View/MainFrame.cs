@@ -81,23 +81,34 @@ namespace TorviTra.View
         }
 
         /// <summary>
-        /// 帳票がすべて閉じられたらメニューを無効にする (閉じている子はまだ MdiChildren にある)
+        /// 帳票がすべて閉じられたらメニューを無効にする。閉じている子はまだ MdiChildren にあるため、
+        /// 閉じ終わってから数える
         /// </summary>
         public void NotActiveMenu()
         {
-            int count = 0;
+            if (this.IsHandleCreated && !this.IsDisposed && !this.Disposing)
+            {
+                this.BeginInvoke(new Action(updateDocumentMenu));
+            }
+            else
+            {
+                updateDocumentMenu();
+            }
+        }
+
+        private void updateDocumentMenu()
+        {
+            if (this.IsDisposed)
+            {
+                return;
+            }
+            bool open = false;
             foreach (Form child in this.MdiChildren)
             {
-                if (!child.IsDisposed && !child.Disposing && child.Visible)
-                {
-                    count++;
-                }
+                open |= !child.IsDisposed;
             }
-            if (count <= 1)
-            {
-                setDocumentMenuEnabled(count == 1 && this.ActiveMdiChild != null && this.ActiveMdiChild.Visible);
-            }
-            if (!saveToolStripMenuItem.Enabled)
+            setDocumentMenuEnabled(open);
+            if (!open)
             {
                 changeActiveMenu(null);
                 changeUndoRedoMenu(false, false);

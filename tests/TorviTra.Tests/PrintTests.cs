@@ -131,7 +131,7 @@ namespace TorviTra.Tests
                     Application.DoEvents();
                     Thread.Sleep(50);
                 }
-                Rectangle screen = preview.RectangleToScreen(preview.ClientRectangle);
+                Rectangle screen = Rectangle.Intersect(preview.RectangleToScreen(preview.ClientRectangle), Screen.PrimaryScreen.Bounds);
                 shown = new Bitmap(screen.Width, screen.Height);
                 using (Graphics g = Graphics.FromImage(shown))
                 {
