@@ -13,7 +13,7 @@ namespace TorviTra.Tests
     /// <summary>Printing to the CUPS PDF printer that .ci/run sets up as the default queue.</summary>
     public class PrintTests
     {
-        private static readonly string PdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+        private static readonly string PdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 
         /// <summary>Accepts a dialog through its own OK button.</summary>
         private static bool Accept(Form form)
