@@ -686,8 +686,13 @@ namespace TorviTra.View
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
+            // 倍率ボックスに入力中のキーはショートカットにしない
+            if (zoomToolStripComboBox.Focused && (keyData & Keys.Modifiers) == Keys.None)
+            {
+                return false;
+            }
             JaldarelForm form = ActiveJaldarelForm;
-            if (form != null && !form.ContainsFocus && !form.IsDisposed
+            if (form != null && this.ActiveControl is MdiClient && !form.IsDisposed
                 && (keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Escape))
             {
                 form.WindowControl.OnKeyDown(keyData, new PreviewKeyDownEventArgs(keyData));
