@@ -647,16 +647,6 @@ namespace TorviTra.View
             }
         }
 
-        private void cascadeToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            this.LayoutMdi(MdiLayout.Cascade);
-        }
-
-        private void tileToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            this.LayoutMdi(MdiLayout.TileVertical);
-        }
-
         #endregion
 
         #region ツール
