@@ -102,8 +102,8 @@ namespace TorviTra.Control
         {
             JaldarelItemControler newItemControler = new JaldarelItemControler();
             // The view controller shares the background image manager and undo controller with
-            // this one, but gets its own copies of the items; each copy keeps the original's base
-            // data object, so changes to that data show up in both.
+            // this one, but gets its own copies of the items and of the blocks' children; each copy
+            // keeps the original's base data object, so changes to that data show up in both.
             newItemControler.Page = new JaldarelPage(Page.BaseItem);
             newItemControler.ShitajiImageManager = ShitajiImageManager;
             newItemControler.undoRedoControler = undoRedoControler;
@@ -112,11 +112,27 @@ namespace TorviTra.Control
             List<JaldarelItemBase> itemList = getItemList(SortTypeEnum.CLICK);
             foreach (JaldarelItemBase item in itemList)
             {
-                JaldarelItemBase viewItem = copy(item, Scale);
-                viewItem.BaseItem = item.BaseItem;
-                newItemControler.add(viewItem, false);
+                newItemControler.add(createViewItem(item, null), false);
             }
             return newItemControler;
+        }
+
+        /// <summary>
+        /// 表示用に部品とその子供をコピーする。
+        /// </summary>
+        /// <param name="item">コピーする部品。</param>
+        /// <param name="parentItem">コピー先の親ブロック。</param>
+        /// <returns></returns>
+        private JaldarelItemBase createViewItem(JaldarelItemBase item, JaldarelItemBase parentItem)
+        {
+            JaldarelItemBase viewItem = copy(item, Scale);
+            viewItem.BaseItem = item.BaseItem;
+            viewItem.ParentItem = parentItem;
+            foreach (JaldarelItemBase childItem in item.ChildItemList)
+            {
+                viewItem.AddItemDirect(createViewItem(childItem, viewItem));
+            }
+            return viewItem;
         }
 
         #region 各要素の入力制御

@@ -206,6 +206,34 @@ namespace TorviTra.Tests
             }
         }
 
+        [Fact]
+        public void SecondViewShowsABlocksChildrenAndFollowsTheirEdits()
+        {
+            string path = Path.Combine(TestUtil.NewDir(), "block.jaldarel");
+            Layouts.Write(path, Layouts.Page(Layouts.BlockItem("contact", "1000,1000", "6000,3000",
+                Layouts.StringItem("tel", "200,200"), Layouts.VStringItem("addr", "200,1500", "d_addr"))));
+            using (Ui ui = new Ui())
+            {
+                JaldarelForm first = ui.Frame.OpenFile(path);
+                ui.Click("newWindowToolStripMenuItem");
+                JaldarelForm second = (JaldarelForm)ui.Frame.ActiveMdiChild;
+                List<JaldarelItemBase> children = ui.Items(first).Single().ChildItemList;
+                JaldarelItemBase viewBlock = ui.Items(second).Single();
+                Assert.Equal(children.Select(c => c.BaseItem.ItemName + c.AbsoluteX + "," + c.AbsoluteY),
+                    viewBlock.ChildItemList.Select(c => c.BaseItem.ItemName + c.AbsoluteX + "," + c.AbsoluteY));
+                Assert.All(viewBlock.ChildItemList, c => Assert.Same(viewBlock, c.ParentItem));
+
+                first.Activate();
+                ui.Form = first;
+                JaldarelItemBase tel = children.First(c => c.BaseItem.ItemName == "tel");
+                ui.Drag(tel.AbsoluteX + 20, tel.AbsoluteY + 10, tel.AbsoluteX + 60, tel.AbsoluteY + 30);
+                JaldarelItemBase viewTel = viewBlock.ChildItemList.First(c => c.BaseItem.ItemName == "tel");
+                Assert.NotEqual(new Point(200, 200), tel.BaseItem.POS);
+                Assert.Equal(tel.AbsoluteX, viewTel.AbsoluteX);
+                Assert.Equal(tel.AbsoluteY, viewTel.AbsoluteY);
+            }
+        }
+
         /// <summary>A key press as the message loop hands it to the focused control.</summary>
         private static void Press(System.Windows.Forms.Control focused, Keys key)
         {
