@@ -278,8 +278,12 @@ namespace TorviTra.View {
       }
     }
     public bool SaveData(string fileName) {
+      // The window takes the name only once the save succeeds, so a refused save leaves it unnamed.
+      if (!this.ItemControl.Save(fileName)) {
+        return false;
+      }
       FileName = fileName;
-      return this.ItemControl.Save(FileName);
+      return true;
     }
     public bool SaveData() {
       return this.ItemControl.Save(FileName);

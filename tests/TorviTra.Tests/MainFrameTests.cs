@@ -81,6 +81,35 @@ namespace TorviTra.Tests
             }
         }
 
+        /// <summary>Types the path into a save dialog's name box and presses its save button.</summary>
+        private static bool SaveAs(Form dialog, string path)
+        {
+            ComboBox name = dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            name.Text = path;
+            dialog.AcceptButton.PerformClick();
+            return true;
+        }
+
+        [Fact]
+        public void AfterARefusedFirstSaveTheSaveThatSucceedsNamesTheWindow()
+        {
+            string path = Path.Combine(TestUtil.NewDir(), "photo.JALDAREL");
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("vPictureToolStripButton", 20, 20, 200, 80);
+                using (Dialogs dialogs = new Dialogs(f => SaveAs(f, path)) { Answer = DialogResult.Yes })
+                {
+                    ui.Click("saveToolStripMenuItem");
+                    Assert.Contains("ＤＢの対応項目が指定されていません", string.Join("", dialogs.Messages));
+                    ((IVItem)ui.Items()[0].BaseItem).DBitem = "d_photo";
+                    ui.Click("saveToolStripMenuItem");
+                }
+                Assert.Equal("photo", ui.Form.Text);
+                Assert.Equal(path, Util.getOpenFileHistory()[0]);
+                Assert.True(File.Exists(Path.ChangeExtension(path, ".LOF")));
+            }
+        }
+
         [Fact]
         public void ZoomInOutAndFitChangeTheScaleAndTheZoomBox()
         {
