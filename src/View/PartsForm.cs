@@ -337,6 +337,8 @@ namespace TorviTra.View
                     List<JaldarelItemBase> itemList = frame.ItemControl.getItemList(SortTypeEnum.CLICK);
                     selectItem(node.Name, itemList);
                 }
+                // The main window's menus follow the new selection, as after a selection on the page.
+                ((MainFrame)this.Owner).changeActiveMenu(frame.ItemControl.getSelectedItemList());
                 frame.Invalidate();
             }
         }

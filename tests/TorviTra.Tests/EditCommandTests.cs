@@ -184,6 +184,23 @@ namespace TorviTra.Tests
         }
 
         [Fact]
+        public void SelectingInThePartsWindowEnablesTheEditMenu()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("stringToolStripButton", 20, 20, 200, 60);
+                ui.Drag(400, 300, 420, 320);
+                Assert.False(ui.Menu("deleteToolStripMenuItem").Enabled);
+
+                TreeView tree = (TreeView)PartsFormManager.PartsFormWindow.Controls["partsTreeView"];
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                Assert.True(ui.Menu("deleteToolStripMenuItem").Enabled);
+                ui.Click("deleteToolStripMenuItem");
+                Assert.Empty(ui.Items());
+            }
+        }
+
+        [Fact]
         public void SecondViewShowsAnEditMadeInTheFirst()
         {
             using (Ui ui = new Ui())
