@@ -170,10 +170,10 @@ namespace TorviTra.Item
 
 				if (_imageBuffer != null && BaseItem.XYRatio == 1)
 				{
-					// The aspect ratio is taken from physical size, not pixel count. For example,
-					// 40 mm wide by 30 mm high gives 0.75.
-					int taniX = Util.ConvertPixcelXToMilMeterX(_imageBuffer.Width, _imageBuffer.HorizontalResolution, 100);
-					int taniY = Util.ConvertPixcelYToMilMeterY(_imageBuffer.Height, _imageBuffer.VerticalResolution, 100);
+					// The aspect ratio is taken from physical size, not pixel count, with the
+					// file's resolutions. For example, 40 mm wide by 30 mm high gives 0.75.
+					int taniX = Util.ConvertPixcelXToMilMeterX(_imageBuffer.Width, HorizontalResolution, 100);
+					int taniY = Util.ConvertPixcelYToMilMeterY(_imageBuffer.Height, VerticalResolution, 100);
 					TateYokoHi = (float)taniY / (float)taniX;
 				}
 			}
@@ -297,11 +297,12 @@ namespace TorviTra.Item
 			IntPtr hRgn = CreateRectRgn(left, top, wid, hei);
 			IntPtr hMemDC = CreateCompatibleDC(hDc);
 			IntPtr hBitmap = this._imageBuffer.GetHbitmap();
-			SelectObject(hMemDC, hBitmap);
+			IntPtr hOldBitmap = SelectObject(hMemDC, hBitmap);
 			SelectClipRgn(hDc, hRgn);
 			StretchBlt(hDc, x, y, width, height, hMemDC, 0, 0,
 			  _imageBuffer.Width, _imageBuffer.Height, SRCCOPY);
 			DeleteObject(hRgn);
+			SelectObject(hMemDC, hOldBitmap);
 			DeleteObject(hBitmap);
 			DeleteDC(hMemDC);
 			// The clip is reset before ReleaseHdc so later GDI+ drawing on g is not clipped.

@@ -75,6 +75,11 @@ namespace TorviTra.Item
 			bool lineFlg = false;
 
 			int rline = Util.ConvertMilMeterYToPixcelY(this.BaseItem.RLINE_WIDTH, this.Scale, printerFlg);
+			// callbackPaint keeps a non-zero width that rounds to zero pixels as 1 px; so does this.
+			if (this.BaseItem.RLINE_WIDTH != 0 && rline == 0)
+			{
+				rline = 1;
+			}
 
 			// A line too thick for the item is drawn as a filled block, and then the frame is
 			// drawn without the line.

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using TorviTra.Common;
 using TorviTra.Enums;
 using TorviTra.Item;
 using Xunit;
@@ -61,6 +63,34 @@ namespace TorviTra.Tests
                 Assert.Equal(2, items.Count);
                 Assert.Equal(x, item.AbsoluteX);
                 Assert.Contains(items, i => i != item && i.BaseItem.ItemName == item.BaseItem.ItemName + "(1)" && i.AbsoluteY > item.AbsoluteY + 90);
+            }
+        }
+
+        [Fact]
+        public void CtrlDragCopiesKeepTheDbFieldAndTheRatio()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("blockToolStripButton", 20, 20, 200, 120);
+                ui.Draw("vStringToolStripButton", 300, 20, 450, 60);
+                JaldarelItemBase block = ui.Items().OfType<JaldarelBlock>().Single();
+                JaldarelItemBase text = ui.Items().OfType<JaldarelVString>().Single();
+                block.BaseItem.XYRatio = 1;
+                text.BaseItem.XYRatio = 1;
+                ((IVItem)text.BaseItem).DBitem = "d_sei";
+                ui.Form.ItemControl.ClearSelectAll();
+                block.Selecting = text.Selecting = true;
+
+                using (Ui.Hold(Keys.Control))
+                {
+                    ui.Drag(text.AbsoluteX + 20, text.AbsoluteY + 10, text.AbsoluteX + 20, text.AbsoluteY + 210);
+                }
+
+                Assert.Equal(4, ui.Items().Count);
+                Assert.Equal(1, ui.Items().OfType<JaldarelBlock>().Single(i => i != block).BaseItem.XYRatio);
+                JaldarelItemBase textCopy = ui.Items().OfType<JaldarelVString>().Single(i => i != text);
+                Assert.Equal("d_sei", ((IVItem)textCopy.BaseItem).DBitem);
+                Assert.Equal(1, textCopy.BaseItem.XYRatio);
             }
         }
 

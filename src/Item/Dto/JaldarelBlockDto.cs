@@ -22,7 +22,7 @@ namespace TorviTra.Item.Dto
 
         /// <summary>
         /// Hides rather than overrides the base copy, so a call through a JaldarelItemBaseDto reference
-        /// runs the base copy. The DB name fields, AbsolutePos and XYRatio are not copied here.
+        /// runs the base copy. Copies the same fields as the base copy.
         /// </summary>
         public new JaldarelBlockDto copy()
         {
@@ -45,6 +45,12 @@ namespace TorviTra.Item.Dto
                 OffsetXOBJName = string.Copy(this.OffsetXOBJName),
                 OffsetYOBJName = string.Copy(this.OffsetYOBJName),
                 DEPENDOBJName = string.Copy(this.DEPENDOBJName),
+
+                OffsetXDBName = string.Copy(this.OffsetXDBName),
+                OffsetYDBName = string.Copy(this.OffsetYDBName),
+                DEPENDDBName = string.Copy(this.DEPENDDBName),
+                AbsolutePos = new Point(this.AbsolutePos.X, this.AbsolutePos.Y),
+                XYRatio = this.XYRatio
             };
 
         }

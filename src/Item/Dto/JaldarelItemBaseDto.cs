@@ -218,10 +218,10 @@ namespace TorviTra.Item.Dto
 
             if (-1 != this.OffsetXOBJ)
             {
-                // A non-empty DB name wins over the item name; only a null name on both sides
-                // stops output.
+                // A non-empty DB name wins over the item name; no name on both sides stops
+                // output.
                 string valueBuffer = "".Equals(this.OffsetXDBName) ? this.OffsetXOBJName : this.OffsetXDBName;
-                if (null == valueBuffer)
+                if (string.IsNullOrEmpty(valueBuffer))
                 {
                     message = string.Format("ＤＢの対応項目が指定されていません。\n部品名=~{0}", this.OffsetXOBJName);
                     JaldarelMessageBox.Show(message, "LOF出力エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -237,7 +237,7 @@ namespace TorviTra.Item.Dto
             if (-1 != this.OffsetYOBJ)
             {
                 string valueBuffer = "".Equals(this.OffsetYDBName) ? this.OffsetYOBJName : this.OffsetYDBName;
-                if (null == valueBuffer)
+                if (string.IsNullOrEmpty(valueBuffer))
                 {
                     message = string.Format("ＤＢの対応項目が指定されていません。\n部品名=~{0}", this.OffsetYOBJName);
                     JaldarelMessageBox.Show(message, "LOF出力エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -307,6 +307,11 @@ namespace TorviTra.Item.Dto
             this.OffsetXOBJName = dto.OffsetXOBJName;
             this.OffsetYOBJName = dto.OffsetYOBJName;
             this.DEPENDOBJName = dto.DEPENDOBJName;
+            this.OffsetXDBName = dto.OffsetXDBName;
+            this.OffsetYDBName = dto.OffsetYDBName;
+            this.DEPENDDBName = dto.DEPENDDBName;
+            this.AbsolutePos = dto.AbsolutePos;
+            this.XYRatio = dto.XYRatio;
             this.StrLine = dto.StrLine;
             this.Orientation = dto.Orientation;
         }
@@ -364,6 +369,11 @@ namespace TorviTra.Item.Dto
             dto.OffsetXOBJName = String.Copy(this.OffsetXOBJName);
             dto.OffsetYOBJName = String.Copy(this.OffsetYOBJName);
             dto.DEPENDOBJName = String.Copy(this.DEPENDOBJName);
+            dto.OffsetXDBName = String.Copy(this.OffsetXDBName);
+            dto.OffsetYDBName = String.Copy(this.OffsetYDBName);
+            dto.DEPENDDBName = String.Copy(this.DEPENDDBName);
+            dto.AbsolutePos = new Point(this.AbsolutePos.X, this.AbsolutePos.Y);
+            dto.XYRatio = this.XYRatio;
             dto.StrLine = this.StrLine;
             dto.Orientation = this.Orientation;
 
@@ -580,9 +590,9 @@ namespace TorviTra.Item.Dto
             // gives ratio 0.75, so (int)75 is formatted into "C, 75, 0.1, 0.01". A size of 100 or
             // more gives a ratio of zero or below.
             ratio -= Math.Abs(transform) / 100d;
-            // The cast truncates the value: transform 33 gives ratio 0.67, and 0.67*100 in double
-            // may land just below 67 and come out as 66.
-            string tmpStr = String.Format(CHS[x], Util.formatFloatString((int)( ratio * 100), ShosubuStyleEnum.NONE));
+            // The value is rounded: transform 33 gives ratio 0.67, and 0.67*100 in double may land
+            // just below 67.
+            string tmpStr = String.Format(CHS[x], Util.formatFloatString((int)Math.Round(ratio * 100), ShosubuStyleEnum.NONE));
             str = String.Format("\t\tCH    = {0}\r\n",tmpStr);
 
             sb.Append(str);

@@ -30,11 +30,13 @@ namespace TorviTra.Item.Dto
         }
 
         /// <summary>
-        /// Like JaldarelVStringDto.copy, the copy has an empty DBitem; callers set it afterwards.
+        /// Like JaldarelVStringDto.copy, the copy takes over DBitem.
         /// </summary>
         public new JaldarelVPictureDto copy()
         {
-            return new JaldarelVPictureDto(base.copy());
+            JaldarelVPictureDto dto = new JaldarelVPictureDto(base.copy());
+            dto.DBitem = this.DBitem;
+            return dto;
         }
 
         public void copyValue(JaldarelVPictureDto dto)

@@ -47,13 +47,13 @@ namespace TorviTra.Item.Dto
         }
 
         /// <summary>
-        /// Because the constructor clears DBitem, the copy returned here has an empty DBitem; only
-        /// copyValue carries it across.
+        /// The constructor clears DBitem, so the copy takes it over afterwards.
         /// </summary>
         public JaldarelVStringDto copy()
         {
             JaldarelStringDto baseDto = base.copy();
             JaldarelVStringDto dto = new JaldarelVStringDto(baseDto);
+            dto.DBitem = this.DBitem;
             return dto;
         }
 
