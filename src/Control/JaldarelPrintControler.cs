@@ -49,6 +49,8 @@ namespace TorviTra.Control {
             if (_printDialog.ShowDialog() == DialogResult.OK) {
                 _printDocument.Print();
             }
+            _printDialog.Dispose();
+            _printDocument.Dispose();
         }
 
         /// <summary>
@@ -92,18 +94,17 @@ namespace TorviTra.Control {
             // ミリメートル化 ⇒ ピクセル化
             int imageX = Util.ConvertMilMeterXToPixcelX(sizePageWidth, 1f, !isPreview);
             int imageY = Util.ConvertMilMeterXToPixcelX(sizePageHeight, 1f, !isPreview);
-            // マージンを描画サイズから削る
-            imageX -= (pageSetting.Margins.Right + pageSetting.Margins.Left);
-            imageY -= (pageSetting.Margins.Top + pageSetting.Margins.Bottom);
-
             // 横向き設定の場合は、X,Yを反対にする。
             if (pageSetting.Landscape) {
                 // PaperSize is given in portrait orientation, so landscape swaps the two
-                // dimensions.
+                // dimensions before the margins, which follow the page's orientation, are taken.
                 int tmp = imageX;
                 imageX = imageY;
                 imageY = tmp;
             }
+            // マージンを描画サイズから削る
+            imageX -= (pageSetting.Margins.Right + pageSetting.Margins.Left);
+            imageY -= (pageSetting.Margins.Top + pageSetting.Margins.Bottom);
             // 表示倍率によらず実寸で描く
             float scale = control.Scale;
             control.UpdateScale(1f);

@@ -1054,13 +1054,14 @@ namespace TorviTra.Control
                          System.Math.Abs(control.AutoScrollPosition.Y));
                     IntPtr BufDC = g.GetHdc();
                     IntPtr MemDC = CreateCompatibleDC(BufDC);
-                    // GetHbitmap makes a new GDI bitmap on each call, so it is deleted once the
-                    // copy is done.
+                    // GetHbitmap makes a new GDI bitmap on each call, so it is selected out again
+                    // and deleted once the copy is done.
                     IntPtr hBmp = backBuffer.GetHbitmap();
-                    SelectObject(MemDC, hBmp);
+                    IntPtr hOldBmp = SelectObject(MemDC, hBmp);
                     BitBlt(BufDC, System.Math.Abs(control.AutoScrollPosition.X),
                         System.Math.Abs(control.AutoScrollPosition.Y),
                         backBuffer.Width, backBuffer.Height, MemDC, 0, 0, SRCCOPY);
+                    SelectObject(MemDC, hOldBmp);
                     DeleteObject(hBmp);
                     DeleteDC(MemDC);
                     g.ReleaseHdc(BufDC);
