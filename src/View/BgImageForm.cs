@@ -610,16 +610,24 @@ namespace TorviTra.View
 
         /// <summary>
         /// Both radio buttons read showPictureRadioButton, so whichever one raises the event, the
-        /// stored flag matches the visible choice.
+        /// stored flag matches the visible choice. Under live sync the caller follows at once.
         /// </summary>
         private void hidePictureRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             localShitajiImageManager.ShitajiDisplay = this.showPictureRadioButton.Checked;
+            if (localShitajiImageManager.ShitajiRealDisplay)
+            {
+                copyShitajiImageManager(localShitajiImageManager, callShitajiImageManager);
+            }
         }
 
         private void showPictureRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             localShitajiImageManager.ShitajiDisplay = this.showPictureRadioButton.Checked;
+            if (localShitajiImageManager.ShitajiRealDisplay)
+            {
+                copyShitajiImageManager(localShitajiImageManager, callShitajiImageManager);
+            }
         }
     }
 }

@@ -223,7 +223,7 @@ namespace TorviTra.View
                     }
 
                     // 子ツリーチェック
-                    bool ret = isUpdateItemList(itemList, n.Nodes);
+                    bool ret = isUpdateItemList(item.getItemList(SortTypeEnum.CLICK), n.Nodes);
                     if (ret)
                     {
                         return true;

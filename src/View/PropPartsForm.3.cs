@@ -291,6 +291,9 @@ namespace TorviTra.View
             // 部品プロパティ画面より
             List<JaldarelItemBase> undoItemCope = new List<JaldarelItemBase>();
 
+            // 入力チェックは部品に書き込む前にすべて済ませる (途中で止まると部品が半端に変わり、アンドゥも残らない)
+            if (!checkSize() || !checkColor() || !checkMojiProp() || !checkLineProp()) return;
+
             #region 部品属性設定
             // The undo snapshot has to be copied before any setter below changes BaseItem, and
             // Index and ZOrder are copied over by hand so undo puts the part back in the same slot

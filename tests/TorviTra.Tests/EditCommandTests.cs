@@ -171,6 +171,10 @@ namespace TorviTra.Tests
                 tree.SelectedNode = page.Nodes.Cast<TreeNode>().First(n => n.Name == text.Index.ToString());
                 Assert.Equal(new[] { text }, ui.Form.ItemControl.getSelectedItemList());
                 Assert.StartsWith("[" + text.BaseItem.ItemName + "](X=", tree.SelectedNode.Text);
+                // With nothing changed, an update keeps the nodes as they are.
+                TreeNode selected = tree.SelectedNode;
+                PartsFormManager.UpdateWindow();
+                Assert.Same(selected, page.Nodes.Cast<TreeNode>().First(n => n.Name == text.Index.ToString()));
 
                 // Hidden from the View menu, then made anew.
                 ui.Click("partsWindowToolStripMenuItem");

@@ -87,6 +87,31 @@ namespace TorviTra.Tests
         }
 
         [Fact]
+        public void ItemDialogWithABadLineWidthChangesNothing()
+        {
+            using (Ui ui = new Ui())
+            {
+                ui.Draw("ruledLineToolStripButton", 20, 120, 200, 180);
+                JaldarelItemBase line = ui.Items().Single();
+                Size size = line.BaseItem.SIZE;
+                using (Dialogs dialogs = new Dialogs(f =>
+                {
+                    if (!(f is PropPartsForm)) return false;
+                    TestUtil.Field<TextBox>(f, "widthTextBox").Text = "50";
+                    TestUtil.Field<TextBox>(f, "lineSizeTextBox").Text = "x";
+                    Ok(f);
+                    TestUtil.Field<Button>(f, "cancelButton").PerformClick();
+                    return true;
+                }))
+                {
+                    ui.Form.WindowControl.OnDoubleClick(line.AbsoluteX + 5, line.AbsoluteY + 5);
+                    Assert.Equal(new[] { "数字を入力して下さい。" }, dialogs.Messages);
+                }
+                Assert.Equal(size, line.BaseItem.SIZE);
+            }
+        }
+
+        [Fact]
         public void ItemDialogChangesReachTheSavedLof()
         {
             string dir = TestUtil.NewDir();

@@ -148,6 +148,29 @@ namespace TorviTra.Tests
         }
 
         [Fact]
+        public void BackgroundApplyComparesWithTheLastApply()
+        {
+            string image = Path.Combine(TestUtil.NewDir(), "bg.png");
+            new Bitmap(20, 20).Save(image);
+            using (Ui ui = new Ui())
+            {
+                ShitajiImageManager background = ui.Form.ItemControl.ShitajiImageManager;
+                using (BgImageForm dialog = new BgImageForm(background, ui.Form))
+                {
+                    dialog.Show(ui.Frame);
+                    TestUtil.Field<TextBox>(dialog, "fnameTextBox").Text = image;
+                    TestUtil.Field<TextBox>(dialog, "xPosTextBox").Text = "10";
+                    TestUtil.Field<Button>(dialog, "updateButton").PerformClick();
+                    TestUtil.Field<TextBox>(dialog, "xPosTextBox").Text = "0";
+                    TestUtil.Field<Button>(dialog, "updateButton").PerformClick();
+                }
+
+                ui.Form.WindowControl.Undo();
+                Assert.Equal(1000, background.X);
+            }
+        }
+
+        [Fact]
         public void FailedSaveKeepsTheEditMarkAndPasteSetsIt()
         {
             string dir = TestUtil.NewDir();
