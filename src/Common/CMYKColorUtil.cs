@@ -253,9 +253,9 @@ namespace TorviTra.Common {
 			CMYKColor[] cmyk = { new CMYKColor(), new CMYKColor() };
 
 			// 0 ~ 255 --> 0 ~ 65535
-			inputColor[0].red = (UInt16)(COLOR_R << 8);
-			inputColor[0].green = (UInt16)(COLOR_G << 8);
-			inputColor[0].blue = (UInt16)(COLOR_B << 8);
+			inputColor[0].red = (UInt16)(COLOR_R * 257);
+			inputColor[0].green = (UInt16)(COLOR_G * 257);
+			inputColor[0].blue = (UInt16)(COLOR_B * 257);
 
 			ret = TranslateColors(transform, inputColor, 1, ColorType.RGB, cmyk, ColorType.CMYK);
 			if (!ret) {

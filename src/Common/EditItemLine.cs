@@ -190,7 +190,7 @@ namespace TorviTra.Common
         /// <summary>
         /// 枠線色
         /// </summary>
-        private Color lineColor;
+        private Color lineColor = Color.Black;
         /// <summary>
         /// 枠線色取得、設定用
         /// </summary>
@@ -216,7 +216,7 @@ namespace TorviTra.Common
         /// <param name="diffY"></param>
         public void Print(Graphics g, int diffX, int diffY)
         {
-            using (Pen p = new Pen(Color.Black, 1f))
+            using (Pen p = new Pen(LineColor, 1f))
             {
                 p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                 g.DrawRectangle(p, new Rectangle(this.X - diffX - 1, this.Y - diffY - 1, this.Width + 1, this.Height + 1));

@@ -315,9 +315,9 @@ namespace TorviTra.Common {
                 offsetLine.EditFlg = false;
             }
             List<OffsetEditLine> tmpOffsetEditLineList = new List<OffsetEditLine>(OffsetEditLineList);
-            // Lines are resolved in passes: each one waits until its anchor's EditFlg is set. An
-            // anchor that never gets set, for example an anchor cycle or an editLineList line
-            // whose EditFlg is false, keeps this loop running forever.
+            // Lines are resolved in passes: each one waits until its anchor's EditFlg is set. A
+            // pass that resolves nothing, for example with an anchor cycle or an editLineList line
+            // whose EditFlg is false, ends the loop and leaves the rest where they are.
             while(tmpOffsetEditLineList.Count != 0) {
                 List<OffsetEditLine> retryOffsetEditLineList = new List<OffsetEditLine>();
                 foreach (var offsetLine in tmpOffsetEditLineList) {
@@ -332,6 +332,9 @@ namespace TorviTra.Common {
                     offsetLine.EditFlg = true;
                 }
                 // 座標が確定しなかった要素でループする。
+                if (retryOffsetEditLineList.Count == tmpOffsetEditLineList.Count) {
+                    break;
+                }
                 tmpOffsetEditLineList = retryOffsetEditLineList;
             }
         }
@@ -386,10 +389,12 @@ namespace TorviTra.Common {
                 return Rectangle.Empty;
             }
             Rectangle rectangle = new Rectangle();
-            // X and Y start at MaxValue so the first line always replaces them. Width and Height
-            // are the largest sizes found, not the extent of the union.
+            // X and Y start at MaxValue and the right and bottom edges at MinValue, so the first
+            // line always replaces them. The result is the union of all lines.
             rectangle.X = int.MaxValue;
             rectangle.Y = int.MaxValue;
+            int right = int.MinValue;
+            int bottom = int.MinValue;
             foreach (var editLine in editLineList) {
                 if (editLine.X < rectangle.X) {
                     rectangle.X = editLine.X;
@@ -397,13 +402,15 @@ namespace TorviTra.Common {
                 if (editLine.Y < rectangle.Y) {
                     rectangle.Y = editLine.Y;
                 }
-                if (editLine.Width > rectangle.Width) {
-                    rectangle.Width = editLine.Width;
+                if (editLine.X + editLine.Width > right) {
+                    right = editLine.X + editLine.Width;
                 }
-                if (editLine.Height > rectangle.Height) {
-                    rectangle.Height = editLine.Height;
+                if (editLine.Y + editLine.Height > bottom) {
+                    bottom = editLine.Y + editLine.Height;
                 }
             }
+            rectangle.Width = right - rectangle.X;
+            rectangle.Height = bottom - rectangle.Y;
             return rectangle;
         }
         /// <summary>

@@ -888,8 +888,7 @@ namespace TorviTra.Common
         /// <summary>
         /// Builds items from the list made by AnlyzString. A List&lt;string&gt; becomes one item,
         /// and a following List&lt;object&gt; becomes that item's children. Blocks whose type line
-        /// is unknown produce no item, and any children that follow them are then attached to a
-        /// null account.
+        /// is unknown produce no item, and any children that follow them are skipped.
         /// </summary>
         private List<JaldarelItemBase> ToObject(List<object> dataList)
         {
@@ -1053,7 +1052,7 @@ namespace TorviTra.Common
                     list.Add(account);
                     continue;
                 }
-                if (obj2 is List<object>)
+                if (obj2 is List<object> && account != null)
                 {
                     List<JaldarelItemBase> list2 = this.ToObject((List<object>)obj2);
                     List<string> list3 = new List<string>();

@@ -181,9 +181,8 @@ namespace TorviTra.Common
 				}
 			}
 
-			// The fallback reads the Japanese list, not the Western one, and it throws if the
-			// Japanese list is null or empty.
-			return deleteParameter(this.FONTJLIST[0].sWinFont);
+			// An unknown ID falls back to the first entry in the Western list.
+			return deleteParameter(this.FONTELIST[0].sWinFont);
 		}
 
 		/// <summary>欧文フォント情報のうち最小のIDを取得する</summary>
@@ -212,9 +211,8 @@ namespace TorviTra.Common
 				}
 			}
 
-			// The fallback reads the Japanese list here too, with the same exception when that
-			// list is missing or empty.
-			return deleteParameter(this.FONTJLIST[0].sWinFont);
+			// An unknown ID falls back to the first entry in the numeral list.
+			return deleteParameter(this.FONTNLIST[0].sWinFont);
 		}
 
 		/// <summary>フォント名からパラメータを削る</summary>

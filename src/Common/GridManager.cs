@@ -20,7 +20,7 @@ namespace TorviTra.Common
 		private static GridManager gridManager = null;
 
 		/// <summary>iniファイルのつなぎ</summary>
-		private IniFileControler iniFile = new IniFileControler(GRID_COLOR_INI_FILEPATH);
+		private IniFileControler iniFile;
 
 		/// <summary>グリッド線を表示するか</summary>
 		private bool m_grid = false;
@@ -182,8 +182,8 @@ namespace TorviTra.Common
 			}
 			int absValue = Math.Abs(value);
 			// Rounds the absolute value to the nearest grid line, with halves rounded up. With
-			// Width 100, 149 gives 100 and 150 gives 200; -150 gives -200.
-			absValue = absValue + (Width + 1) / 2;
+			// Width 100, 149 gives 100 and 150 gives 200; -150 gives -200. With Width 5, 2 gives 0.
+			absValue = absValue + Width / 2;
 			int convert = (absValue / Width) * Width;
 
 			if (sheetFlag)
@@ -210,7 +210,7 @@ namespace TorviTra.Common
 				sheetFlag = true;
 			}
 			int absValue = Math.Abs(value);
-			absValue = absValue + (Height + 1) / 2;
+			absValue = absValue + Height / 2;
 			int convert = (absValue / Height) * Height;
 
 			if (sheetFlag)
@@ -233,9 +233,9 @@ namespace TorviTra.Common
 				if (value < 0)
 				{
 					// code 0 moves down to the grid line. Because integer division rounds toward
-					// zero, a negative value is first shifted by half a cell. With Width 100, -30
-					// gives -130, and -130 / 100 * 100 gives -100.
-					temp -= (Width + 1) / 2;
+					// zero, a negative value is first shifted by one less than a cell. With Width
+					// 100, -30 gives -129, and -129 / 100 * 100 gives -100; -100 stays -100.
+					temp -= Width - 1;
 				}
 				temp = (temp / Width) * Width;
 			}
@@ -265,7 +265,7 @@ namespace TorviTra.Common
 			{
 				if (value < 0)
 				{
-					temp -= (Height + 1) / 2;
+					temp -= Height - 1;
 				}
 				temp = (temp / Height) * Height;
 			}

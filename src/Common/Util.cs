@@ -93,6 +93,15 @@ namespace TorviTra.Common
 
         public static void InitPrinter(PageSettings pageInfo)
         {
+            // 品質の段階 (High など) で指定された解像度は X, Y が負の値なので、プリンタの描画面から取る
+            if (pageInfo.PrinterResolution.X < 0 || pageInfo.PrinterResolution.Y < 0)
+            {
+                using (Graphics g = pageInfo.PrinterSettings.CreateMeasurementGraphics(pageInfo))
+                {
+                    InitPrinter(g);
+                }
+                return;
+            }
             printerDpiX = pageInfo.PrinterResolution.X;
             printerDpiY = pageInfo.PrinterResolution.Y;
         }
@@ -369,14 +378,14 @@ namespace TorviTra.Common
         public static float round(float value, float baseValue)
         {
             float roundValue = 0;
-            //小数点以下の桁数
-            int precision = GetPrecision(baseValue) + 1;
+            //小数点以下の桁数 (0.1 なら 10 倍して整数にする)
+            float precision = (float)Math.Pow(10, GetPrecision(baseValue));
 
             float half = baseValue / 2;
             int roundValueInt = 0;
-            roundValueInt = (int)((value + half) * precision * 10);
+            roundValueInt = (int)((value + half) * precision);
 
-            roundValue = (int)(roundValueInt / (precision * 10));
+            roundValue = roundValueInt / precision;
             return roundValue;
         }
 
@@ -1416,7 +1425,7 @@ namespace TorviTra.Common
                     try
                     {
                         string current = Directory.GetCurrentDirectory();
-                        if (current.LastIndexOf(@"\") != current.Length)
+                        if (current.LastIndexOf(@"\") != current.Length - 1)
                         {
                             current += @"\";
                         }

@@ -37,7 +37,7 @@ namespace TorviTra.Tests
             const uint TYPE_RGB_16 = (4 << 16) | (3 << 3) | 2, TYPE_CMYK_16 = (6 << 16) | (4 << 3) | 2;
             IntPtr transform = cmsCreateTransform(cmsCreate_sRGBProfile(), TYPE_RGB_16, cmsOpenProfileFromFile(Profile, "r"), TYPE_CMYK_16, 0, 0);
             ushort[] cmyk = new ushort[4];
-            cmsDoTransform(transform, new[] { (ushort)(r << 8), (ushort)(g << 8), (ushort)(b << 8) }, cmyk, 1);
+            cmsDoTransform(transform, new[] { (ushort)(r * 257), (ushort)(g * 257), (ushort)(b * 257) }, cmyk, 1);
             return cmyk.Select(v => (int)Math.Round(v / 655.35f, MidpointRounding.AwayFromZero)).ToArray();
         }
 

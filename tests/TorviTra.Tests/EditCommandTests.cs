@@ -108,6 +108,10 @@ namespace TorviTra.Tests
                     Point pos = ui.Items()[0].BaseItem.POS;
                     Assert.Equal(0, pos.X % grid.Width);
                     Assert.Equal(0, pos.Y % grid.Height);
+                    // Later items of a group snapped downwards go to the grid line below, also
+                    // below zero.
+                    Assert.Equal(-grid.Width, grid.containsGridLineMiniXValue(-30, 0));
+                    Assert.Equal(-grid.Height, grid.containsGridLineMiniYValue(-grid.Height, 0));
                 }
                 finally
                 {

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using TorviTra.Common;
 using Xunit;
 
@@ -51,6 +52,21 @@ namespace TorviTra.Tests
             string lof = TestUtil.ReadText(Path.Combine(dir, "ref2.LOF"));
             Assert.Contains("\tDEP_ITEM=a\r\n", lof);
             Assert.Contains("\t\tXPOS = 4.00, L ,a, L\r\n", lof);
+        }
+
+        [Fact]
+        public void ChildrenOfAnItemOfUnknownTypeAreSkippedOnLoad()
+        {
+            string dir = TestUtil.NewDir();
+            string src = Path.Combine(dir, "u.jaldarel");
+            string unknown = Layouts.BlockItem("memo", "100,1000", "3000,2000", Layouts.StringItem("inner", "100,100")).Replace("BLOCK|", "MEMO|");
+            Layouts.Write(src, Layouts.Page(Layouts.StringItem("a", "100,100"), unknown));
+
+            FileManager fm = new FileManager();
+            Task<bool> load = Task.Run(() => fm.Load(src));
+            Assert.True(load.Wait(10000));
+            Assert.True(load.Result);
+            Assert.Equal(new[] { "a" }, fm.ItemList.Select(i => i.BaseItem.ItemName));
         }
 
         [Fact]

@@ -216,6 +216,12 @@ namespace TorviTra.Tests
         }
 
         [Fact]
+        public void RoundKeepsTheDigitOfItsBase()
+        {
+            Assert.Equal(1.3f, Util.round(1.26f, 0.1f));
+        }
+
+        [Fact]
         public void ResizingSeveralItemsKeepsEachOnesRatio()
         {
             using (Ui ui = new Ui())

@@ -1,9 +1,12 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using TorviTra.Common;
 using TorviTra.Enums;
 using TorviTra.Item;
+using TorviTra.Item.Dto;
 using Xunit;
 
 namespace TorviTra.Tests
@@ -92,6 +95,23 @@ namespace TorviTra.Tests
                 Assert.Equal("d_sei", ((IVItem)textCopy.BaseItem).DBitem);
                 Assert.Equal(1, textCopy.BaseItem.XYRatio);
             }
+        }
+
+        [Fact]
+        public void DragOutlineCoversEveryLineAndStopsAtAnAnchorRing()
+        {
+            EditLineManager lines = new EditLineManager();
+            lines.BaseItem = new JaldarelBlock(new JaldarelBlockDto(), 1f) { ItemStatus = ItemPostionEnum.Normal };
+            lines.Add(new EditItemLine(10, 10, 50, 20, 0) { ItemIndex = 1 });
+            lines.Add(new EditItemLine(100, 60, 30, 40, 0) { ItemIndex = 2 });
+            // Both follow line 1 across, and each other down.
+            lines.AddOffsetItem(new OffsetEditLine(10, 200, 20, 20) { ItemIndex = 3, OffsetXOBJIndex = 1, OffsetXORG = "left", OffsetYOBJIndex = 4, OffsetYORG = "top" });
+            lines.AddOffsetItem(new OffsetEditLine(40, 200, 20, 20) { ItemIndex = 4, OffsetXOBJIndex = 1, OffsetXORG = "left", OffsetYOBJIndex = 3, OffsetYORG = "top" });
+
+            Task move = Task.Run(() => lines.Update(5, 5, false));
+
+            Assert.True(move.Wait(5000));
+            Assert.Equal(new Rectangle(15, 15, 120, 90), lines.EditLineArea());
         }
 
         [Fact]
